@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using Newtonsoft.Json;
+using ZalviVex.Classes;
+using ZalviVex.Languish;
+using ZalviVex.SQLite;
+using ZalviVex.SQLite.Tables;
+using XLabs.Ioc;
+using XLabs.Platform.Device;
+using XLabs.Platform.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Create_Groups_Pages : ContentPage
+    {
+        public static bool CreateGroups;
+        public string selectedCatigories = "";
+        private List<string> ListOfValues = new List<string>();
+
+        public Create_Groups_Pages()
+        {
+            try
+            {
+                InitializeComponent();
+                if (Device.OS == TargetPlatform.iOS)
+                {
+                    // On iOS the system navigation bar is used and the custom XAML header is
+                    // hidden. Other platforms hide the system bar and show the header with its own
+                    // back tap.
+                    NavigationPage.SetHasNavigationBar(this, true);
+                    HeaderOfpage.IsVisible = false;
+                }
+                else
+                {
+                    NavigationPage.SetHasNavigationBar(this, false);
+                }
+
+                ListOfValues = Settings.AddIemsCatigorieses;
+
+                // The picker's items are set only when categories exist, so an empty list leaves
+                // the picker with no choices.
+                if (ListOfValues.Count > 0)
+                {
+                    Picker_Category.ItemsSource = ListOfValues;
+                }
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+            }
+        }
+
+        private void CategoryPicker_OnSelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                var picker = (Picker) sender;
+                if (picker != null)
+                {
+                    // SelectedIndex is zero-based, so subtracting one sends the server a value one
+                    // lower than the picker row: the first row gives "-1", the third gives "1". An
+                    // index of -1 (no row selected) gives "-2".
+                    int picker_result = picker.SelectedIndex - 1;
+                    selectedCatigories = picker_result.ToString();
+                }
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+            }
+        }
+
+        public static async Task<string> Create_Pages_Http(string group_name, string title, string about, string category)
+        {
+            try
+            {
+                using (var client = new HttpClient())
+                {
+                    var formContent = new FormUrlEncodedContent(new[]
+                    {
+                        new KeyValuePair<string, string>("user_id", Settings.User_id),
+                        new KeyValuePair<string, string>("s", Settings.Session),
+                        new KeyValuePair<string, string>("group_name", group_name),
+                        new KeyValuePair<string, string>("group_title", title),
+                        new KeyValuePair<string, string>("about", about),
+                        new KeyValuePair<string, string>("category", category)
+                    });
+                    var response = await client.PostAsync(Settings.Website + "/app_api.php?application=phone&type=create_group", formContent);
+                    // A non-success HTTP status throws here, and the catch turns it into the same
+                    // "Error creating group" result as an API 400.
+                    response.EnsureSuccessStatusCode();
+                    string json = await response.Content.ReadAsStringAsync();
+
+                    var o = JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
+                    // A missing api_status key throws KeyNotFoundException, which is also reported
+                    // as an error.
+                    string status = o["api_status"].ToString();
+
+                    switch (status)
+                    {
+                        case "200":
+                        {
+                            if (o["api_text"].ToString() == "success")
+                            {
+                                string name = o["group_name"].ToString();
+                                string id = o["group_id"].ToString();
+
+                                // This packs the name and id as "name=<name>=id=<id>". The click
+                                // handler splits it on '=' and reads parts 1 and 3, so the two
+                                // must keep the same layout.
+                                return "name=" + name + "=id=" + id;
+                            }
+                            break;
+                        }
+                        case "400":
+                            return "Error creating group";
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+                return "Error creating group";
+            }
+            // This empty string is reached when the status is 200 but api_text is not "success",
+            // or when the status is neither 200 nor 400. The caller treats it as a failure.
+            return "";
+        }
+
+        private async void Btn_Create_OnClicked(object sender, EventArgs e)
+        {
+            try
+            {
+                if (XLabs.Ioc.Resolver.Resolve<IDevice>().Network.InternetConnectionStatus() != NetworkStatus.NotReachable)
+                {
+                    // Every path that follows this loading overlay hides it, except the catch.
+                    // There, ShowError takes over the display.
+                    UserDialogs.Instance.ShowLoading(AppResources.Label_Loading, MaskType.Gradient);
+
+                    string results = await Create_Pages_Http(Txt_Group_name.Text, Txt_Group_title.Text, Editor_About.Text, selectedCatigories);
+                    if (!string.IsNullOrEmpty(results))
+                    {
+                        // Failures are detected by the word "Error" in the result. Any success
+                        // string containing "Error", for example in a group name, takes this
+                        // branch too.
+                        if (results.Contains("Error"))
+                        {
+                            UserDialogs.Instance.HideLoading();
+                            UserDialogs.Instance.ShowError(AppResources.Label_Error, 2000);
+                        }
+                        else
+                        {
+                            UserDialogs.Instance.HideLoading();
+                            UserDialogs.Instance.ShowSuccess(AppResources.Label2_Done, 2000);
+
+                            // The string is split on '=', so a group name that contains '=' shifts
+                            // the parts, and split[3] then holds part of the name, not the id.
+                            // Example: "name=A=B=id=7" gives split[1] = "A" and split[3] = "id".
+                            var split = results.Split('=');
+                            var names = split[1];
+                            var ids = split[3];
+                            ImageSource image_commuity = "d_group.jpg";
+                            // The new group goes in at index 1, not 0, so it lands after whatever
+                            // item is first in the list. This throws if the list is empty.
+                            GroupsListPage.GroupsListItems.Insert(1, new Communities
+                            {
+                                CommunityID = ids,
+                                CommunityName = names,
+                                CommunityType = "Groups",
+                                CommunityPicture = image_commuity,
+                                CommunityTypeLabel = AppResources.Label_Groups
+                            });
+
+                            var communities = new CommunitiesFunction();
+                            communities.InsertCommunities(new CommunitiesDB
+                            {
+                                CommunityID = ids,
+                                CommunityName = names,
+                                CommunityPicture = image_commuity + "",
+                                CommunityType = "Groups",
+                                CommunityTypeLabel = AppResources.Label_Groups
+                            }); 
+                        }
+
+                        // The page closes on both the error and the success path, so the user's
+                        // input is lost after a failed create.
+                        await Navigation.PopAsync(true);
+                    }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        UserDialogs.Instance.ShowError(AppResources.Label_Error, 2000);
+
+                        await Navigation.PopAsync(true);
+                    }
+                }
+                else
+                {
+                    UserDialogs.Instance.Toast(AppResources.Label_CheckYourInternetConnection);
+                }
+            }
+            catch (Exception exception)
+            {
+                UserDialogs.Instance.ShowError(AppResources.Label_Error, 2000);
+                exception.ToString();
+            }
+        }
+
+        private void Editor_About_OnTextChanged(object sender, TextChangedEventArgs e)
+        {
+        }
+
+        private void OnbackIconTapped(object sender, EventArgs e)
+        {
+            try
+            {
+                Navigation.PopAsync(true);
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+            }
+        }
+    }
+}
