@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
-using ZalviVex.Payload;
 using Xamarin.Forms;
-using ImageCircle.Forms.Plugin.Abstractions;
-using ZalviVex.Models;
 
 namespace ZalviVex.Classes
 {

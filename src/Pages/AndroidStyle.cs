@@ -1,15 +1,10 @@
 using Xamarin.Forms;
 using BottomBar.XamarinForms;
-using ZalviVex.Pages.Timeline_Pages.LastChatPages;
-using ZalviVex.Pages.Timeline_Pages.LastChatPages.Profile.ForYou;
-using ZalviVex.Pages.Timeline_Pages.LastChatPages.Profile.Upgrade;
 using ZalviVex.Pages.Timeline_Pages;
-using ZalviVex.Helpers.Controller;
 using ZalviVex.Languish;
 using ZalviVex.Pages.Tabs;
 using ZalviVex.Pages.Timeline_Pages.DefaultPages;
 using Xamarin.Forms.Xaml;
-using ZalviVex.Helpers.Models;
 
 namespace ZalviVex.Pages
 {

@@ -1,10 +1,5 @@
 using Acr.UserDialogs;
 using Newtonsoft.Json;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
-using ZalviVex.Helpers.Controller;
-using ZalviVex.Helpers.Models;
-using ZalviVex.Pages.LoginProcess;
 using ZalviVex.Pages.Timeline_Pages;
 using System;
 using ZalviVex.Languish;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using Com.OneSignal;
 using Newtonsoft.Json;
 using Plugin.Contacts;
 using Plugin.Contacts.Abstractions;

@@ -32,8 +32,8 @@ namespace ZalviVex.SQLite
         }
 
         /// <summary>
-        /// Static, so shared by every instance: each call to AddIemsCatigorieses appends all
-        /// seventeen entries again, giving 34 after two calls.
+        /// Static, so shared by every instance: each call to AddIemsCatigorieses refills it with
+        /// the seventeen entries.
         /// </summary>
         public static ObservableCollection<Catigories> ListLValuesCat = new ObservableCollection<Catigories>();
 
@@ -42,6 +42,7 @@ namespace ZalviVex.SQLite
 
             try
             {
+                ListLValuesCat.Clear();
                 ListLValuesCat.Add(new Catigories(){ Id_Catigories = "1" ,Name_Catigories = "Other" });
                 ListLValuesCat.Add(new Catigories(){ Id_Catigories = "2" ,Name_Catigories = "Cars and Vehicles" });
                 ListLValuesCat.Add(new Catigories(){ Id_Catigories = "3" ,Name_Catigories = "Comedy" });

@@ -3,12 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.Messaging;
 using Acr.UserDialogs;
-using ZalviVex.StaticClasses;
 using ZalviVex.Classes;
 using XLabs.Ioc;
-using Plugin.Share;
-using Plugin.Share.Abstractions;
-using ZalviVex.Pages.Menus.Share_Post;
 
 namespace ZalviVex.Pages.CustomCells
 {

@@ -281,13 +281,13 @@ namespace ZalviVex.Pages.Register_pages
             try
             {
                 // The cast throws when the page is not hosted inside a WalkthroughVariantPage. In
-                // that case the catch falls back to opening RegisterFriends modally.
+                // that case the catch falls back to opening the friends page modally.
                 var walkThroughPage = (WalkthroughVariantPage)Parent;
                 walkThroughPage.GoToStep();
             }
             catch (Exception)
             {
-                Navigation.PushModalAsync(new RegisterFriends());
+                Navigation.PushModalAsync(new InviteFriendsPage());
             }
 
         }
@@ -357,7 +357,7 @@ namespace ZalviVex.Pages.Register_pages
             }
             catch (Exception)
             {
-                Navigation.PushModalAsync(new RegisterFriends());
+                Navigation.PushModalAsync(new InviteFriendsPage());
             }
         }
 

@@ -8,7 +8,6 @@ using ZalviVex.SQLite;
 using ZalviVex.SQLite.Tables;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XLabs.Forms.Behaviors;
 using XLabs.Forms.Controls;
 
 namespace ZalviVex.Pages.Register_pages
@@ -162,7 +161,7 @@ namespace ZalviVex.Pages.Register_pages
             {
                 // Any failure above, including a parent that is not WalkthroughVariantPage, opens
                 // the main tabs instead.
-                Navigation.PushModalAsync(new TabbedPageView());
+                Navigation.PushModalAsync(new AndroidStyle());
             }
         }
 

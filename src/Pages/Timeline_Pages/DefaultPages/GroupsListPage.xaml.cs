@@ -17,7 +17,7 @@ using XLabs.Ioc;
 using XLabs.Platform.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Settings = ZalviVex.Classes.Settings;
+using Settings = ZalviVex.Settings;
 using ToolbarItem = Xamarin.Forms.ToolbarItem;
 
 namespace ZalviVex.Pages.Timeline_Pages.DefaultPages

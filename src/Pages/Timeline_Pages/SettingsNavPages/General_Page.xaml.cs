@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using System;
-using Plugin.Geolocator;
 using Plugin.Contacts;
 using Plugin.Contacts.Abstractions;
 using System.Runtime.CompilerServices;

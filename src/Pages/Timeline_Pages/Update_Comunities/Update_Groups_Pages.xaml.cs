@@ -10,7 +10,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using ZalviVex.Classes.Profile;
+using static ZalviVex.Classes.Profile;
 using ZalviVex.CustomRenders;
 using ZalviVex.Languish;
 using ZalviVex.SQLite;

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using ZalviVex.Classes;
-using ZalviVex.Classes.Profile;
+using static ZalviVex.Classes.Profile;
 using ZalviVex.Pages.CustomCells;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ImageCircle.Forms.Plugin.Abstractions;
 
 namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages
 {

@@ -1,0 +1,6 @@
+namespace ZalviVex.Classes
+{
+    public static class GlobalClass
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalviVex.Dependencies
+{
+    public interface IMethods
+    {
+        void OpenMessengerApp(string packageName);
+        void EnableGPSLocation();
+        void ClearWebViewCache();
+    }
+}
