@@ -39,9 +39,11 @@ namespace ZalviVex.Controls
         /// liked-page lists and their page previews, and caches the cover and avatar. It then
         /// inserts or updates the local profile row. It returns the raw response text on success,
         /// or the error label when the API reports 400 or any exception occurs. Other api_status
-        /// values return the raw text without filling anything.
+        /// values return the raw text without filling anything. With viewedUser set it fills only
+        /// the viewed user's lists (Profile.FollowerUserList, GroupUserList, Liked_PagesUserList)
+        /// and returns the raw text, leaving the signed-in user's name, pictures and row alone.
         /// </summary>
-        public static async Task<string> GetSessionProfileData(string userid, string session)
+        public static async Task<string> GetSessionProfileData(string userid, string session, bool viewedUser = false)
         {
             try
             {
@@ -79,7 +81,7 @@ namespace ZalviVex.Controls
                         var UserFullName = jsonObj["name"].ToString();
                         // This is a provisional value that is replaced after the lists are built,
                         // using first and last name when either is present.
-                        Settings.UserFullName = UserFullName;
+                        if (!viewedUser) Settings.UserFullName = UserFullName;
                         var userid0 = jsonObj["user_id"].ToString();
                         var username = jsonObj["username"].ToString();
                         var email = jsonObj["email"].ToString();
@@ -107,6 +109,10 @@ namespace ZalviVex.Controls
                         var following_number = jsonObj["following_number"].ToString();
                         var followers_number= jsonObj["followers_number"].ToString();
 
+                        var followerList = viewedUser ? Profile.FollowerUserList : Profile.FollowerList;
+                        var groupList = viewedUser ? Profile.GroupUserList : Profile.GroupList;
+                        var pagesList = viewedUser ? Profile.Liked_PagesUserList : Profile.Liked_PagesList;
+
 
                         //Followers
 
@@ -124,8 +130,8 @@ namespace ZalviVex.Controls
                                 // so a repeated refresh replaces entries instead of appending
                                 // duplicates. If parsing fails partway, both lists stay partly
                                 // filled because the catch swallows the error.
-                                Profile.FollowerList.Clear();
-                                MyProfilePage.Follower_ListItems.Clear();
+                                followerList.Clear();
+                                if (!viewedUser) MyProfilePage.Follower_ListItems.Clear();
 
                                 foreach (var follower in jsonArray0)
                                 {
@@ -227,10 +233,10 @@ namespace ZalviVex.Controls
                                     var F_family_member = follower["family_member"].ToString();
 
 
-                                    // A follower with no first name is shown by username.
-                                    // Otherwise the name is first plus last with a single space
-                                    // between.
-                                    if (string.IsNullOrEmpty(F_first_name) && string.IsNullOrEmpty(F_first_name))
+                                    // A follower with neither a first nor a last name is shown by
+                                    // username. Otherwise the name is first plus last with a single
+                                    // space between.
+                                    if (string.IsNullOrEmpty(F_first_name) && string.IsNullOrEmpty(F_last_name))
                                     {
                                         f.F_full_name = F_username;
                                     }
@@ -336,13 +342,13 @@ namespace ZalviVex.Controls
                                     f.F_family_member = F_family_member;
 
 
-                                    Profile.FollowerList.Add(f);
+                                    followerList.Add(f);
 
                                     // Only the first 11 followers go into the profile page
                                     // preview, while the full set still goes into
                                     // Profile.FollowerList. With 30 followers the preview holds 11
                                     // and the full list holds 30.
-                                    if (itemFollower_Count < 11)
+                                    if (!viewedUser && itemFollower_Count < 11)
                                     {
                                         MyProfilePage.Follower_ListItems.Add(f);
                                         itemFollower_Count = itemFollower_Count + 1;
@@ -380,8 +386,8 @@ namespace ZalviVex.Controls
                             try
                             {
 
-                                Profile.GroupList.Clear();
-                                MyProfilePage.Group_ListItems.Clear();
+                                groupList.Clear();
+                                if (!viewedUser) MyProfilePage.Group_ListItems.Clear();
 
                                 foreach (var group in jsonArray)
                                 {
@@ -426,10 +432,10 @@ namespace ZalviVex.Controls
                                     ugroup.G_type = G_type;
                                     ugroup.G_username = G_username;
 
-                                    Profile.GroupList.Add(ugroup);
+                                    groupList.Add(ugroup);
                                     // The group preview is capped at 6 items, while
                                     // Profile.GroupList keeps them all.
-                                    if (itemGroup_Count < 6)
+                                    if (!viewedUser && itemGroup_Count < 6)
                                     {
                                         MyProfilePage.Group_ListItems.Add(ugroup);
                                         itemGroup_Count = itemGroup_Count + 1;
@@ -459,8 +465,8 @@ namespace ZalviVex.Controls
                             try
                             {
 
-                                Profile.Liked_PagesList.Clear();
-                                MyProfilePage.Liked_Pages_ListItems.Clear();
+                                pagesList.Clear();
+                                if (!viewedUser) MyProfilePage.Liked_Pages_ListItems.Clear();
 
                                 foreach (var page in jsonArray2)
                                 {
@@ -543,10 +549,10 @@ namespace ZalviVex.Controls
 
 
 
-                                    Profile.Liked_PagesList.Add(upage);
+                                    pagesList.Add(upage);
                                     // The liked-pages preview is also capped at 6 items; the full
                                     // set stays in Profile.Liked_PagesList.
-                                    if (itemPages_Count < 6)
+                                    if (!viewedUser && itemPages_Count < 6)
                                     {
                                         MyProfilePage.Liked_Pages_ListItems.Add(upage);
                                         itemPages_Count = itemPages_Count + 1;
@@ -564,6 +570,9 @@ namespace ZalviVex.Controls
                             }
 
                         }
+
+                        if (viewedUser)
+                            return content;
 
                         // A display name is built only when at least one name part exists. With
                         // first "Ann" and last "" it becomes "Ann " with a trailing space. With

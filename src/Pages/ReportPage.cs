@@ -94,7 +94,7 @@ namespace ZalviVex.Pages
     			var other_text = OtherText.IsVisible ? OtherText.Text : "";
     			// Only other_text is escaped; _userid and send_data go into the query as they are,
     			// so a user id holding '&', '=' or spaces would change the request.
-    			var jsonStr = string.Format("https://messenger.example/app_api.php?application=phone&type=report&report_user={0}&report_type={1}&other_text={2}",_userid, send_data, Uri.EscapeDataString(other_text ?? ""));
+    			var jsonStr = string.Format(Settings.Website + "/app_api.php?application=phone&type=report&report_user={0}&report_type={1}&other_text={2}",_userid, send_data, Uri.EscapeDataString(other_text ?? ""));
 
     			var response = await client.GetAsync(jsonStr);
     			response.EnsureSuccessStatusCode ();

@@ -29,7 +29,8 @@ namespace ZalviVex.SQLite
         }
 
         /// <summary>
-        /// Adds the row, or updates the stored one with the same id and type.
+        /// Adds the row, or updates the stored one with the same id and type; a row without a
+        /// picture or url (as the update pages send) keeps the stored ones.
         /// </summary>
         public void InsertCommunities(CommunitiesDB row)
         {
@@ -43,6 +44,8 @@ namespace ZalviVex.SQLite
                 else
                 {
                     row.AutoID = stored.AutoID;
+                    row.CommunityPicture = row.CommunityPicture ?? stored.CommunityPicture;
+                    row.CommunityUrl = row.CommunityUrl ?? stored.CommunityUrl;
                     Connection.Update(row);
                 }
             }

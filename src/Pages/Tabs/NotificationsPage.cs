@@ -1,13 +1,24 @@
-using System.Collections.ObjectModel;
 using Xamarin.Forms;
-using ZalviVex.Classes;
 
 namespace ZalviVex.Pages.Tabs
 {
+    /// <summary>
+    /// The notifications tab of the main tab bar: it shows its title.
+    /// </summary>
     public class NotificationsPage : ContentPage
     {
         public NotificationsPage()
         {
+            var titleLabel = new Label
+            {
+                FontSize = 18,
+                TextColor = Color.FromHex("#444444"),
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            // AndroidStyle sets the title after building the page, so the label follows it.
+            titleLabel.SetBinding(Label.TextProperty, new Binding("Title", source: this));
+            Content = titleLabel;
         }
     }
 }

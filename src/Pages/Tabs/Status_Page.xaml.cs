@@ -381,6 +381,7 @@ namespace ZalviVex.Pages.Tabs
             if (Resolver.Resolve<IDevice>().Network.InternetConnectionStatus() == NetworkStatus.NotReachable)
             {
                 DependencyService.Get<IMessage>().LongAlert(AppResources.Label_CheckYourInternetConnection);
+                AddStoryListview.IsRefreshing = false;
                 return;
             }
 

@@ -1,13 +1,24 @@
-using System.Collections.ObjectModel;
 using Xamarin.Forms;
-using ZalviVex.Classes;
 
 namespace ZalviVex.Pages.Timeline_Pages
 {
+    /// <summary>
+    /// The news feed tab of the main tab bar: it shows its title.
+    /// </summary>
     public class TimelinePostsTab : ContentPage
     {
         public TimelinePostsTab()
         {
+            var titleLabel = new Label
+            {
+                FontSize = 18,
+                TextColor = Color.FromHex("#444444"),
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            // AndroidStyle sets the title after building the page, so the label follows it.
+            titleLabel.SetBinding(Label.TextProperty, new Binding("Title", source: this));
+            Content = titleLabel;
         }
     }
 }

@@ -141,7 +141,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
             {
                 using (CommunitiesFunction sqlEntry = new CommunitiesFunction())
                 {
-                    sqlEntry.GetGroupSearchList(SearchBarCo.Text);
+                    CommunitiesListview.ItemsSource = sqlEntry.GetGroupSearchList(SearchBarCo.Text);
                 }
             }
             catch (Exception exception)
@@ -156,7 +156,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
             {
                 using (CommunitiesFunction sqlEntry = new CommunitiesFunction())
                 {
-                    sqlEntry.GetGroupSearchList(SearchBarCo.Text);
+                    CommunitiesListview.ItemsSource = sqlEntry.GetGroupSearchList(SearchBarCo.Text);
                 }
             }
             catch (Exception exception)
@@ -327,14 +327,17 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
                             });
                         }
 
-                        // The loading dialog is hidden only on this path and in the catch block.
-                        UserDialogs.Instance.HideLoading();
+                        CommunitiesListview.ItemsSource = GroupsListItems;
+                        CommunitiesListview.IsVisible = true;
+                        AddCommunitiesListview.IsVisible = true;
+                        EmptyPage.IsVisible = false;
                     }
                     else if (status == "400")
                     {
                         responseString = AppResources.Label_Error;
                     }
 
+                    UserDialogs.Instance.HideLoading();
                     return responseString;
                 }
             }

@@ -79,11 +79,10 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                 if (selectedItem != null)
                 {
                     var index = selectedItem.SelectedIndex;
-                    // The category sent to the server is the 0-based picker index as text, so the
-                    // third entry is sent as "2", one less than the id read in the constructor. It
-                    // stays "" until the picker changes, including when the constructor sets the
-                    // initial index before the handler is attached.
-                    selectedCatigories = index.ToString();
+                    // The category sent to the server is the id, the picker index plus one, so the
+                    // third entry is sent as "3", the id read in the constructor. The constructor's
+                    // prefill already fires this handler.
+                    selectedCatigories = (index + 1).ToString();
                 }
             }
             catch (Exception exception)
@@ -211,6 +210,16 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                                 // here; the catch then shows the error dialog even though the
                                 // server update succeeded.
                                 resultItem.CommunityTypeLabel = Picker_Category.SelectedItem.ToString();
+                            }
+                            // The group the form was filled from now holds the saved values too.
+                            var group = GroupDataList.FirstOrDefault();
+                            if (group != null)
+                            {
+                                group.G_group_name = Txt_Group_name.Text;
+                                group.G_group_title = Txt_Group_title.Text;
+                                group.G_about = Editor_About.Text;
+                                group.G_category_id = selectedCatigories;
+                                group.G_category = Picker_Category.SelectedItem.ToString();
                             }
                             var comFunc = new CommunitiesFunction();
                             // The local database copy receives the same values as the list item,

@@ -171,11 +171,11 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         UserDialogs.Instance.HideLoading();
                         UserDialogs.Instance.ShowSuccess(AppResources.Label2_Done, 2000);
 
-                        // Updates the entry in the shared in-memory groups list so the list shows
+                        // Updates the entry in the shared in-memory pages list so the list shows
                         // the new name and category when this page is popped. Ids are matched as
                         // strings, and if the page is not in the list only the database row below
                         // is written.
-                        var items =  GroupsListPage.GroupsListItems.FirstOrDefault(a => a.CommunityID == page_id);
+                        var items =  CommunitiesPage.CommunitiesListItems.FirstOrDefault(a => a.CommunityID == page_id);
                         if (items != null )
                         {
                             items.CommunityID = page_id;
@@ -183,6 +183,17 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                             items.CommunityType = "Pages";
                             items.CommunityTypeID = selectedCatigories;
                             items.CommunityTypeLabel = Picker_Category.SelectedItem.ToString();
+                        }
+                        // The page the form was filled from now holds the saved values too.
+                        var page = PageDataList.FirstOrDefault();
+                        if (page != null)
+                        {
+                            page.P_page_name = Txt_Page_name.Text;
+                            page.P_page_title = Txt_Page_title.Text;
+                            page.P_page_description = Editor_description.Text;
+                            page.P_about = Editor_description.Text;
+                            page.P_page_category = selectedCatigories;
+                            page.P_category = Picker_Category.SelectedItem.ToString();
                         }
 
                         CommunitiesFunction function = new CommunitiesFunction();

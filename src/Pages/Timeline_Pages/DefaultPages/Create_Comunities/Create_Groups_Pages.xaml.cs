@@ -63,10 +63,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                 var picker = (Picker) sender;
                 if (picker != null)
                 {
-                    // SelectedIndex is zero-based, so subtracting one sends the server a value one
-                    // lower than the picker row: the first row gives "-1", the third gives "1". An
-                    // index of -1 (no row selected) gives "-2".
-                    int picker_result = picker.SelectedIndex - 1;
+                    // SelectedIndex is zero-based and the category ids start at 1, so the third
+                    // row ("Comedy") sends "3". An index of -1 (no row selected) gives "0".
+                    int picker_result = picker.SelectedIndex + 1;
                     selectedCatigories = picker_result.ToString();
                 }
             }
@@ -166,9 +165,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             var names = split[1];
                             var ids = split[3];
                             ImageSource image_commuity = "d_group.jpg";
-                            // The new group goes in at index 1, not 0, so it lands after whatever
-                            // item is first in the list. This throws if the list is empty.
-                            GroupsListPage.GroupsListItems.Insert(1, new Communities
+                            CreateGroups = true;
+                            // The new group goes in at the top of the list.
+                            GroupsListPage.GroupsListItems.Insert(0, new Communities
                             {
                                 CommunityID = ids,
                                 CommunityName = names,
@@ -186,6 +185,18 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityType = "Groups",
                                 CommunityTypeLabel = AppResources.Label_Groups
                             }); 
+
+                            // The signed-in user's groups now hold the new one, so its page offers the edit.
+                            Profile.GroupList.Add(new Profile.Group
+                            {
+                                G_id = ids,
+                                G_user_id = Settings.User_id,
+                                G_group_name = names,
+                                G_group_title = Txt_Group_title.Text,
+                                G_about = Editor_About.Text,
+                                G_category_id = selectedCatigories,
+                                G_category = Picker_Category.SelectedItem as string
+                            });
                         }
 
                         // The page closes on both the error and the success path, so the user's

@@ -63,10 +63,10 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
 
                 if (SenderPicker != null)
                 {
-                    // Stores the picker index minus one, so the first item is sent as "-1". With
-                    // no selection SelectedIndex is -1, giving "-2". If nothing is ever picked the
-                    // field stays the empty string.
-                    var ItemsSource = SenderPicker.SelectedIndex - 1;
+                    // Stores the category id, the picker index plus one, so the first item is sent
+                    // as "1". With no selection SelectedIndex is -1, giving "0". If nothing is ever
+                    // picked the field stays the empty string.
+                    var ItemsSource = SenderPicker.SelectedIndex + 1;
                     selectedCatigories = ItemsSource.ToString();
                 }
             }
@@ -169,14 +169,12 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
 
                             ImageSource pageImage = "d_page.jpg";
 
-                            // Static flag that stays set for the rest of the process once any page
-                            // has been created.
+                            // Static flag: CommunitiesPage reloads its list once when it sees it
+                            // set, then clears it.
                             CreatePages = true;
 
-                            // Index 1 keeps the new page behind whatever sits at index 0. Insert
-                            // throws on an empty list, and the catch then shows an error after the
-                            // page was already created on the server.
-                            CommunitiesPage.CommunitiesListItems.Insert(1, new Classes.Communities
+                            // The new page goes in at the top of the list.
+                            CommunitiesPage.CommunitiesListItems.Insert(0, new Classes.Communities
                             {
                                 CommunityID = id,
                                 CommunityName = groupName,
@@ -194,6 +192,20 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityPicture = pageImage.ToString(),
                                 CommunityType = "Pages",
                                 CommunityTypeLabel = Picker_Category.SelectedItem.ToString()
+                            });
+
+                            // The signed-in user's pages now hold the new one, so its edit form opens filled.
+                            Classes.Profile.Liked_PagesList.Add(new Classes.Profile.Liked_Pages
+                            {
+                                P_page_id = id,
+                                P_user_id = Settings.User_id,
+                                P_page_name = groupName,
+                                P_page_title = Txt_Page_title.Text,
+                                P_page_description = Editor_description.Text,
+                                P_about = Editor_description.Text,
+                                P_page_category = selectedCatigories,
+                                P_category = Picker_Category.SelectedItem.ToString(),
+                                P_is_page_onwer = "1"
                             });
                         }
 

@@ -49,6 +49,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                 {
                     //Show Source
                     ListViewEvents.ItemsSource = EventsListItems;
+                    ListViewEvents.IsRefreshing = false;
                 }
                 else
                 {

@@ -1,0 +1,215 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+using ZalviVex.Classes;
+using ZalviVex.Pages;
+using ZalviVex.Pages.CustomCells;
+using ZalviVex.Pages.Timeline_Pages.DefaultPages;
+using ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages;
+using ZalviVex.Phone;
+using ZalviVex.SQLite;
+
+namespace ZalviVex.Tests
+{
+    /// <summary>Another user's profile, the see-all lists, following, reporting and updating my profile.</summary>
+    public class PeopleTests : PhoneTest
+    {
+        /// <summary>A first run: the walkthrough downloads the profile, Finish opens the main tabs.</summary>
+        void StartThroughWalkthrough()
+        {
+            Start();
+            Do("tap Next");
+            Do("tap Next");
+            Do("tap Finish");
+        }
+
+        /// <summary>Pages nothing in the app opens yet are pushed as their callers would.</summary>
+        void Open(Page page)
+        {
+            App.MainPage.Navigation.PushAsync(page);
+            PhoneHost.Wait();
+        }
+
+        bool Follows(string follower, string following) => ServerState().GetProperty("follows").EnumerateArray()
+            .Any(f => f.GetProperty("follower_id").GetString() == follower && f.GetProperty("following_id").GetString() == following);
+
+        List<string> Reports() => ServerState().GetProperty("reports").EnumerateArray()
+            .Select(r => r.GetProperty("report_user").GetString() + " " + r.GetProperty("report_type").GetString() + " [" + r.GetProperty("other_text").GetString() + "]").ToList();
+
+        string ServerUser(string id, string key) => ServerState().GetProperty("users").EnumerateArray()
+            .First(u => u.GetProperty("id").GetString() == id).GetProperty(key).GetString();
+
+        [Fact]
+        public void AFollowerOnMyProfileOpensTheirProfileWithTheirGroups()
+        {
+            StartThroughWalkthrough();
+            Do("tap More");
+            Do("tap My profile");
+            Do("tap See all");
+            Do("tap Alice Smith");
+
+            var alice = Screen;
+            Assert.StartsWith("== Alice Smith", alice);
+            Assert.Contains("label: Alice here", alice);
+            Assert.Contains("label: Following 1   Followers 1", alice);
+            Assert.Contains("label: Demo User", alice);
+            Assert.Contains("label: funny_folks", alice);
+
+            // Viewing Alice leaves the signed-in user's name and lists alone.
+            Assert.Equal("Demo User", Settings.UserFullName);
+            Assert.Equal(new[] { "Alice Smith", "Carol White" }, Profile.FollowerList.Select(f => f.F_full_name));
+            Assert.Equal(new[] { "Alice Smith", "Carol White" }, MyProfilePage.Follower_ListItems.Select(f => f.F_full_name));
+            Assert.Equal(new[] { "Demo User" }, Profile.FollowerUserList.Select(f => f.F_full_name));
+        }
+
+        [Fact]
+        public void SeeAllShowsEachListAndOpensItsItems()
+        {
+            Start(active: true);
+            Open(new UserProfilePage("2", "FriendList"));
+
+            Do("tap GroupsSeeAll");
+            Assert.Contains("== All Groups\nlist GroupListview:\n  - funny_folks | Comedy", Screen);
+            Do("tap funny_folks");
+            Assert.IsType<SocialGroup>(PhoneHost.CurrentPage);
+            Do("back");
+            Do("back");
+
+            Do("tap FollowersSeeAll");
+            Assert.Contains("== All Contacts\nlist ContactsListview:\n  - Demo User", Screen);
+            Do("tap Demo User");
+            Assert.StartsWith("== Demo User", Screen);
+            // Demo's profile refilled the shared lists; Alice's list keeps her followers, and her
+            // profile reloads hers when it shows again.
+            Do("back");
+            Assert.DoesNotContain("Carol White", Screen);
+            Do("back");
+            Assert.Equal(new[] { "Demo User" }, Profile.FollowerUserList.Select(f => f.F_full_name));
+            Do("back");
+
+            // Bob has no first name: the name is " Brown", as the code builds it.
+            Open(new UserProfilePage("3", ""));
+            Do("tap PagesSeeAll");
+            Assert.Contains("== All Pages\nlist PagesListview:\n  - bob_garage | Cars and Vehicles", Screen);
+            Do("back");
+            Do("back");
+
+            var photos = new List<Albums> { new Albums { Image = "photo1.jpg" }, new Albums { Image = "photo2.jpg" } };
+            Open(new SeeAll_CommunitiesUsers_Page(null, null, null, photos));
+            Assert.StartsWith("== All Photos", Screen);
+            Assert.All(photos, p => Assert.Equal("128", p.ThumbnailHeight));
+            Do("tap ");
+            var page = Assert.IsType<ImageCommentPage>(PhoneHost.CurrentPage);
+            Assert.Equal("photo1.jpg", ((FileImageSource)((Image)page.Content).Source).File);
+        }
+
+        [Fact]
+        public void ANearMeCardFollowsAndUnfollowsAndItsPictureOpensTheProfile()
+        {
+            Start(active: true);
+            var carol = new Near_Me { Result_ID = "4", Name = "Carol White", connectivitySystem = "Follow", ButtonVisibilty = "True" };
+            Open(new ContentPage { Content = new Near_me_ItemTemplate { BindingContext = carol } });
+
+            Do("tap Follow");
+            Assert.Contains("button: Following", Screen);
+            Assert.True(Follows("1", "4"));
+
+            Do("tap CoverImage");
+            Assert.StartsWith("== Carol White", Screen);
+            Assert.Contains("label: Following 1   Followers 1", Screen);
+            Do("back");
+
+            Do("tap Following");
+            Assert.Equal("Follow", carol.connectivitySystem);
+            Assert.False(Follows("1", "4"));
+            Do("tap CoverImage");
+            Assert.Contains("label: Following 1   Followers 0", Screen);
+        }
+
+        [Fact]
+        public void ReportSendsTheReasonAndOtherNeedsItsText()
+        {
+            Start(active: true);
+            Open(new UserProfilePage("2", "FriendList"));
+
+            Do("tap Report");
+            Do("tap Harassment");
+            Do("tap SEND FEEDBACK");
+            Assert.StartsWith("== Alice Smith", Screen);
+            Assert.Equal(new[] { "2 harassment []" }, Reports());
+
+            // "Other" with no text: the server's message is shown and the page stays.
+            Do("tap Report");
+            Do("tap Other");
+            Do("tap SEND FEEDBACK");
+            var refused = Screen;
+            Assert.StartsWith("== What's Wrong?", refused);
+            Assert.Contains("said: alert: error: please describe the reason", refused);
+            Do("type OtherText fake shop & more");
+            Do("tap SEND FEEDBACK");
+            Assert.StartsWith("== Alice Smith", Screen);
+
+            // Text left behind in "Other" is not sent with another reason.
+            Do("tap Report");
+            Do("tap Other");
+            Do("type OtherText left behind");
+            Do("tap Hate Speech");
+            Do("tap SEND FEEDBACK");
+            Assert.Equal(new[] { "2 harassment []", "2 other [fake shop & more]", "2 hate []" }, Reports());
+        }
+
+        [Fact]
+        public void UpdateMyProfileChangesTheServerAndMyProfile()
+        {
+            StartThroughWalkthrough();
+            Do("tap More");
+            Do("tap My profile");
+            Do("tap Update my profile");
+            var form = Screen;
+            Assert.Contains("entry Firstname: Demo (", form);
+            Assert.Contains("entry AboutmeEntry: Hello there (", form);
+            Assert.Contains("entry FacebookEntery: demo.fb (", form);
+
+            Do("type Firstname Dana");
+            Do("type AboutmeEntry New about");
+            Do("tap Update");
+
+            var profile = Screen;
+            Assert.StartsWith("== My profile", profile);
+            Assert.Contains("label: Dana User", profile);
+            Assert.Contains("label: New about", profile);
+            Assert.Contains("said: toast success: Done", profile);
+            Assert.Equal("Dana", ServerUser("1", "first_name"));
+            Assert.Equal("New about", ServerUser("1", "about"));
+            Assert.Equal("User", ServerUser("1", "last_name"));
+            Assert.Equal("demo.fb", ServerUser("1", "facebook"));
+        }
+
+        [Fact]
+        public void AFailedUpdateKeepsTheFormAndTheStoredProfile()
+        {
+            StartThroughWalkthrough();
+            Do("tap More");
+            Do("tap My profile");
+            Do("tap Update my profile");
+            Do("type Firstname Dana");
+
+            Do("offline");
+            Do("tap Update");
+            Assert.Contains("said: toast: Check your internet connection", Screen);
+
+            // An expired session: the server refuses the update.
+            Do("online");
+            Settings.Session = "expired";
+            Do("tap Update");
+            var refused = Screen;
+            Assert.StartsWith("== Update my profile", refused);
+            Assert.Contains("said: toast error: Error", refused);
+            Assert.Equal("Demo", ServerUser("1", "first_name"));
+            Assert.Equal("Demo User", Settings.UserFullName);
+            using (var rows = new LoginUserProfileFunctions())
+                Assert.Equal("Demo", rows.GetProfileCredentialsById("1").first_name);
+        }
+    }
+}
