@@ -1,12 +1,9 @@
 using System;
-using System.Collections;
 using System.Collections.ObjectModel;
-using FFImageLoading.Forms;
 using Xamarin.Forms;
 using ZalviVex.Classes;
 using ZalviVex.Controls;
 using ZalviVex.Languish;
-using ZalviVex.Pages.CustomCells;
 using ZalviVex.Pages.Timeline_Pages;
 using ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages;
 using ZalviVex.SQLite;
@@ -22,16 +19,12 @@ namespace ZalviVex.Pages
     /// previews of followers, groups and liked pages, each with a "see all" list. The toolbar
     /// opens the profile update page.
     /// </summary>
-    public class MyProfilePage : ContentPage
+    public class MyProfilePage : ProfilePageBase
     {
         // Previews filled by GetSessionProfileData (first 11 followers, 6 groups, 6 pages).
         public static ObservableCollection<Profile.Follower> Follower_ListItems = new ObservableCollection<Profile.Follower>();
         public static ObservableCollection<Profile.Group> Group_ListItems = new ObservableCollection<Profile.Group>();
         public static ObservableCollection<Profile.Liked_Pages> Liked_Pages_ListItems = new ObservableCollection<Profile.Liked_Pages>();
-
-        private CachedImage CoverImage, AvatarImage;
-        private Label NameLabel, AboutLabel, CountsLabel;
-        private Button FollowersSeeAll, GroupsSeeAll, PagesSeeAll;
 
         public MyProfilePage()
         {
@@ -62,7 +55,6 @@ namespace ZalviVex.Pages
         private void InitializeComponent()
         {
             Title = AppResources.Label_My_Profile;
-            BackgroundColor = Color.White;
 
             ToolbarItems.Add(new ToolbarItem
             {
@@ -70,76 +62,11 @@ namespace ZalviVex.Pages
                 Command = new Command(async () => await Navigation.PushAsync(new Update_MyProfile_Page()))
             });
 
-            CoverImage = new CachedImage { Aspect = Aspect.AspectFill, HeightRequest = 150, LoadingPlaceholder = "ImagePlacholder.jpg" };
-            AvatarImage = new CachedImage { Aspect = Aspect.AspectFill, HeightRequest = 90, WidthRequest = 90, HorizontalOptions = LayoutOptions.Center, TranslationY = -45, LoadingPlaceholder = "UserPlaceholder.png" };
-            NameLabel = new Label { FontSize = 18, FontAttributes = FontAttributes.Bold, TextColor = Color.FromHex("#444444"), HorizontalOptions = LayoutOptions.Center, Margin = new Thickness(0, -40, 0, 0) };
-            AboutLabel = new Label { FontSize = 14, TextColor = Color.FromHex("#888888"), HorizontalOptions = LayoutOptions.Center };
-            CountsLabel = new Label { FontSize = 13, TextColor = Color.FromHex("#444444"), HorizontalOptions = LayoutOptions.Center };
-
-            var followers = CreateItems(Follower_ListItems, new DataTemplate(typeof(Contact_DataUsers_Template)), StackOrientation.Horizontal);
-            var groups = CreateItems(Group_ListItems, CreateTextTemplate("G_group_name"), StackOrientation.Vertical);
-            var pages = CreateItems(Liked_Pages_ListItems, CreateTextTemplate("P_page_name"), StackOrientation.Vertical);
-
             // "See all" shows the full lists, not the capped previews.
-            FollowersSeeAll = CreateSeeAll(() => new SeeAll_CommunitiesUsers_Page(Profile.FollowerList, null, null, null));
-            GroupsSeeAll = CreateSeeAll(() => new SeeAll_CommunitiesUsers_Page(null, Profile.GroupList, null, null));
-            PagesSeeAll = CreateSeeAll(() => new SeeAll_CommunitiesUsers_Page(null, null, Profile.Liked_PagesList, null));
-
-            Content = new ScrollView
-            {
-                Content = new StackLayout
-                {
-                    Children =
-                    {
-                        CoverImage, AvatarImage, NameLabel, AboutLabel, CountsLabel,
-                        CreateHeader(AppResources.Label_Followers, FollowersSeeAll),
-                        new ScrollView { Orientation = ScrollOrientation.Horizontal, Content = followers },
-                        CreateHeader(AppResources.Label_Groups, GroupsSeeAll),
-                        groups,
-                        CreateHeader(AppResources.Label_Pages, PagesSeeAll),
-                        pages
-                    }
-                }
-            };
-        }
-
-        private Button CreateSeeAll(Func<Page> seeAll)
-        {
-            var button = new Button { Text = AppResources.Label_See_All, FontSize = 12, HorizontalOptions = LayoutOptions.EndAndExpand };
-            button.Clicked += async (sender, e) => await Navigation.PushAsync(seeAll());
-            return button;
-        }
-
-        private static StackLayout CreateHeader(string text, Button button)
-        {
-            return new StackLayout
-            {
-                Orientation = StackOrientation.Horizontal,
-                Margin = new Thickness(10, 10, 10, 0),
-                Children =
-                {
-                    new Label { Text = text, FontSize = 15, FontAttributes = FontAttributes.Bold, TextColor = Color.FromHex("#444444"), VerticalOptions = LayoutOptions.Center },
-                    button
-                }
-            };
-        }
-
-        private static StackLayout CreateItems(IEnumerable list, DataTemplate template, StackOrientation orientation)
-        {
-            var layout = new StackLayout { Orientation = orientation, Margin = new Thickness(10, 0, 10, 0) };
-            BindableLayout.SetItemTemplate(layout, template);
-            BindableLayout.SetItemsSource(layout, list);
-            return layout;
-        }
-
-        private static DataTemplate CreateTextTemplate(string path)
-        {
-            return new DataTemplate(() =>
-            {
-                var label = new Label { FontSize = 14, TextColor = Color.FromHex("#444444"), Margin = new Thickness(0, 3, 0, 3) };
-                label.SetBinding(Label.TextProperty, path);
-                return label;
-            });
+            BuildProfile(Follower_ListItems, Group_ListItems, Liked_Pages_ListItems,
+                () => new SeeAll_CommunitiesUsers_Page(Profile.FollowerList, null, null, null),
+                () => new SeeAll_CommunitiesUsers_Page(null, Profile.GroupList, null, null),
+                () => new SeeAll_CommunitiesUsers_Page(null, null, Profile.Liked_PagesList, null));
         }
 
         private async void RefreshMyProfile()

@@ -64,11 +64,11 @@ namespace ZalviVex.Phone
                     items.Add(new Item { Kind = "toolbar", Text = text, Target = t, Line = "toolbar: " + text });
                 }
             var names = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
-            Walk(chain[chain.Count - 1], items, names, "");
+            Walk(chain[chain.Count - 1], items, names);
             return items;
         }
 
-        static void Walk(Element e, List<Item> items, Dictionary<object, string> names, string indent)
+        static void Walk(Element e, List<Item> items, Dictionary<object, string> names)
         {
             if (e is VisualElement ve && !ve.IsVisible) return;
             LearnNames(e, names);
@@ -79,46 +79,46 @@ namespace ZalviVex.Phone
             switch (e)
             {
                 case Label l:
-                    items.Add(new Item { Kind = "label", Name = name, Target = l, Text = LabelText(l), Line = indent + "label: " + LabelText(l) });
+                    items.Add(new Item { Kind = "label", Name = name, Target = l, Text = LabelText(l), Line = "label: " + LabelText(l) });
                     break;
                 case Button b:
                     var text = string.IsNullOrEmpty(b.Text) && name != null ? "(" + name + ")" : b.Text;
-                    items.Add(new Item { Kind = "button", Name = name, Target = b, Text = b.Text, Line = indent + "button: " + text });
+                    items.Add(new Item { Kind = "button", Name = name, Target = b, Text = b.Text, Line = "button: " + text });
                     break;
                 case Entry en:
-                    items.Add(new Item { Kind = "entry", Name = name, Target = en, Text = en.Placeholder, Line = $"{indent}entry {name ?? "?"}: {en.Text} (placeholder {en.Placeholder})" });
+                    items.Add(new Item { Kind = "entry", Name = name, Target = en, Text = en.Placeholder, Line = $"entry {name ?? "?"}: {en.Text} (placeholder {en.Placeholder})" });
                     break;
                 case SearchBar sb:
-                    items.Add(new Item { Kind = "entry", Name = name, Target = sb, Text = sb.Placeholder, Line = $"{indent}entry {name ?? "?"}: {sb.Text} (placeholder {sb.Placeholder})" });
+                    items.Add(new Item { Kind = "entry", Name = name, Target = sb, Text = sb.Placeholder, Line = $"entry {name ?? "?"}: {sb.Text} (placeholder {sb.Placeholder})" });
                     break;
                 case Editor ed:
-                    items.Add(new Item { Kind = "editor", Name = name, Target = ed, Text = ed.Placeholder, Line = $"{indent}editor {name ?? "?"}: {ed.Text}" });
+                    items.Add(new Item { Kind = "editor", Name = name, Target = ed, Text = ed.Placeholder, Line = $"editor {name ?? "?"}: {ed.Text}" });
                     break;
                 case Picker pk:
                     var selected = pk.SelectedIndex >= 0 && pk.SelectedIndex < pk.Items.Count ? pk.Items[pk.SelectedIndex] : pk.SelectedItem?.ToString();
-                    items.Add(new Item { Kind = "picker", Name = name, Target = pk, Text = pk.Title, Line = $"{indent}picker {name ?? "?"}: {selected} ({pk.Items.Count} items)" });
+                    items.Add(new Item { Kind = "picker", Name = name, Target = pk, Text = pk.Title, Line = $"picker {name ?? "?"}: {selected} ({pk.Items.Count} items)" });
                     break;
                 case Image im when tappable:
-                    items.Add(new Item { Kind = "image", Name = name, Target = im, Text = Source(im.Source), Line = $"{indent}image {name ?? "?"}: {Source(im.Source)}" });
+                    items.Add(new Item { Kind = "image", Name = name, Target = im, Text = Source(im.Source), Line = $"image {name ?? "?"}: {Source(im.Source)}" });
                     break;
                 case ListView lv:
-                    if (((IListViewController)lv).HeaderElement is Element header) Walk(header, items, names, indent);
-                    items.Add(new Item { Kind = "list", Name = name, Target = lv, Line = $"{indent}list {name ?? "?"}:" });
+                    if (((IListViewController)lv).HeaderElement is Element header) Walk(header, items, names);
+                    items.Add(new Item { Kind = "list", Name = name, Target = lv, Line = $"list {name ?? "?"}:" });
                     var rows = lv.TemplatedItems;
                     for (int i = 0; i < rows.Count; i++)
                     {
                         var inside = new List<Item>();
                         CellTexts(rows[i], inside, names);
                         var texts = inside.Where(x => x.Kind == "label" || x.Kind == "button").Select(x => x.Text).Where(t => !string.IsNullOrWhiteSpace(t));
-                        items.Add(new Item { Kind = "row", List = lv, Row = i, Target = rows[i], Inside = inside, Text = string.Join(" | ", texts), Line = indent + "  - " + string.Join(" | ", texts) });
+                        items.Add(new Item { Kind = "row", List = lv, Row = i, Target = rows[i], Inside = inside, Text = string.Join(" | ", texts), Line = "  - " + string.Join(" | ", texts) });
                     }
-                    if (((IListViewController)lv).FooterElement is Element footer) Walk(footer, items, names, indent);
+                    if (((IListViewController)lv).FooterElement is Element footer) Walk(footer, items, names);
                     return;
             }
             if (tappable && !(e is Image))
                 items.Insert(before, new Item { Kind = "tappable", Name = name, Target = view, Inside = null });
             foreach (var child in ((IElementController)e).LogicalChildren)
-                Walk(child, items, names, indent);
+                Walk(child, items, names);
             if (tappable && !(e is Image))
             {
                 var it = items[before];
@@ -133,7 +133,7 @@ namespace ZalviVex.Phone
             {
                 case ViewCell vc when vc.View != null:
                     LearnNames(vc, names);
-                    Walk(vc.View, into, names, "");
+                    Walk(vc.View, into, names);
                     break;
                 case TextCell tc:
                     into.Add(new Item { Kind = "label", Text = tc.Text, Target = tc });

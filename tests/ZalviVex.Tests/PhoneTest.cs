@@ -32,7 +32,6 @@ namespace ZalviVex.Tests
 
         protected PhoneTest()
         {
-            ResetStatics();
             Folder = Path.Combine(Path.GetTempPath(), "zalvivex-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             var seed = Path.Combine(Folder, "seed.json");
@@ -41,6 +40,7 @@ namespace ZalviVex.Tests
             Server = Task.Run(() => StandInServer.Start(seed, "http://127.0.0.1:0")).GetAwaiter().GetResult();
             BaseUrl = StandInServer.BaseUrl(Server);
             PhoneHost.Init(BaseUrl, Path.Combine(Folder, "phone"));
+            ResetStatics(); // after Init: reading the statics runs the app's static constructors
         }
 
         /// <summary>
@@ -102,7 +102,8 @@ namespace ZalviVex.Tests
         /// Puts the app's static state back as at process start, so tests don't leak into each
         /// other: for every static field of the ZalviVex assembly (Settings aside), collections
         /// are emptied, bools set false, numbers 0, strings and the app's own objects null;
-        /// readonly fields and other types are left. Settings loses the signed-in account only.
+        /// readonly fields and other types are left. Settings gets back the values it had when the
+        /// first test started (the signed-in account is null then), Website aside (Init sets it).
         /// </summary>
         protected static void ResetStatics()
         {
@@ -126,8 +127,13 @@ namespace ZalviVex.Tests
                     else if (t == typeof(string) || (!t.IsValueType && t.Assembly == app)) f.SetValue(null, null);
                 }
             }
-            Settings.User_id = Settings.Session = Settings.Username = Settings.UserFullName = null;
-            Settings.Avatarimage = Settings.Coverimage = null;
+            var settings = typeof(Settings).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(f => !f.IsLiteral && !f.IsInitOnly && f.Name != nameof(Settings.Website)).ToList();
+            settingsAtStart ??= settings.ToDictionary(f => f, f => f.GetValue(null));
+            foreach (var f in settings)
+                f.SetValue(null, settingsAtStart.TryGetValue(f, out var v) ? v : null);
         }
+
+        static System.Collections.Generic.Dictionary<FieldInfo, object> settingsAtStart;
     }
 }

@@ -51,7 +51,7 @@ namespace ZalviVex.Pages.Register_pages
         /// response on success, "emety" when both arrays are empty, and AppResources.Label_Error on
         /// status "400" or any exception.
         /// </summary>
-        public async Task<string> GetCommunities()
+        public static async Task<string> GetCommunities()
         {
             try
             {

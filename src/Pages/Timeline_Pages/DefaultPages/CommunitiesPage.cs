@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using XLabs.Ioc;
@@ -14,10 +10,9 @@ using XLabs.Platform.Device;
 using XLabs.Platform.Services;
 using ZalviVex.Classes;
 using ZalviVex.Languish;
+using ZalviVex.Pages.Register_pages;
 using ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities;
 using ZalviVex.Pages.Timeline_Pages.Update_Comunities;
-using ZalviVex.SQLite;
-using ZalviVex.SQLite.Tables;
 
 namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
 {
@@ -58,79 +53,14 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
         }
 
         /// <summary>
-        /// Downloads my pages ("mypage") and groups ("mygroups") into CommunitiesListItems and the
-        /// communities table, in the walkthrough's row shapes.
+        /// Downloads my pages and groups into CommunitiesListItems and the communities table, as
+        /// the walkthrough does.
         /// </summary>
         public async Task<string> GetCommunities()
         {
-            try
-            {
-                using (var client = new HttpClient())
-                {
-                    var formContent = new FormUrlEncodedContent(new[]
-                    {
-                        new KeyValuePair<string, string>("user_id", Settings.User_id),
-                        new KeyValuePair<string, string>("user_profile_id", Settings.User_id),
-                        new KeyValuePair<string, string>("s", Settings.Session)
-                    });
-                    var response = await client.PostAsync(Settings.Website + "/app_api.php?application=phone&type=get_my_community", formContent);
-                    response.EnsureSuccessStatusCode();
-                    var result = await response.Content.ReadAsStringAsync();
-                    var api_status = JsonConvert.DeserializeObject<Dictionary<string, object>>(result)["api_status"].ToString();
-                    if (api_status == "200")
-                    {
-                        using (CommunitiesFunction db = new CommunitiesFunction())
-                        {
-                            foreach (var item in JArray.Parse(JObject.Parse(result).SelectToken("mypage").ToString()))
-                                AddCommunity(db, item["page_id"].ToString(), item["page_name"].ToString(), item["avatar"].ToString(), "Pages", item["category"].ToString(), item["page_category"].ToString(), item["url"].ToString());
-
-                            foreach (var item in JArray.Parse(JObject.Parse(result).SelectToken("mygroups").ToString()))
-                                AddCommunity(db, item["id"].ToString(), item["group_name"].ToString(), item["avatar"].ToString(), "Groups", item["category"].ToString(), item["category_id"].ToString(), item["url"].ToString());
-                        }
-                    }
-                    else if (api_status == "400")
-                    {
-                        result = AppResources.Label_Error;
-                    }
-
-                    UserDialogs.Instance.HideLoading();
-                    return result;
-                }
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                UserDialogs.Instance.ShowError(AppResources.Label_Connection_Lost, 2000);
-                return AppResources.Label_Error;
-            }
-        }
-
-        private static void AddCommunity(CommunitiesFunction db, string id, string name, string avatar, string type, string label, string typeId, string url)
-        {
-            if (CommunitiesListItems.FirstOrDefault(a => a.CommunityID == id && a.CommunityType == type) == null)
-            {
-                CommunitiesListItems.Add(new Communities
-                {
-                    CommunityID = id,
-                    CommunityName = name,
-                    CommunityType = type,
-                    CommunityPicture = new UriImageSource { Uri = new Uri(avatar) },
-                    CommunityTypeLabel = label,
-                    CommunityTypeID = typeId,
-                    ImageUrlString = avatar,
-                });
-            }
-
-            db.InsertCommunities(new CommunitiesDB
-            {
-                CommunityID = id,
-                CommunityName = name,
-                CommunityPicture = avatar,
-                CommunityType = type,
-                CommunityTypeLabel = label,
-                CommunityTypeID = typeId,
-                CommunityUrl = url,
-            });
+            var result = await WalkThrough_Page2.GetCommunities();
+            UserDialogs.Instance.HideLoading();
+            return result;
         }
 
         private void CommunitiesPage_OnAppearing(object sender, EventArgs e)

@@ -14,14 +14,25 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Stories
 
         private readonly Story _story;
 
-        public Story_Page(Story story)
+        public Story_Page(Story story) : this(story, StoryImage())
+        {
+        }
+
+        private static Image StoryImage()
+        {
+            var storyImage = new Image { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.FillAndExpand };
+            storyImage.SetBinding(Image.SourceProperty, "Thumbnail");
+            return storyImage;
+        }
+
+        /// <summary>
+        /// Shows the story with <paramref name="media"/> as its picture or video.
+        /// </summary>
+        protected Story_Page(Story story, View media)
         {
             _story = story;
             BindingContext = story;
             Title = story.Title;
-
-            var storyImage = new Image { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.FillAndExpand };
-            storyImage.SetBinding(Image.SourceProperty, "Thumbnail");
 
             var avatarImage = new Image { WidthRequest = 40, HeightRequest = 40, Aspect = Aspect.AspectFill };
             avatarImage.SetBinding(Image.SourceProperty, "User_avatar");
@@ -41,7 +52,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Stories
                 Children =
                 {
                     new StackLayout { Orientation = StackOrientation.Horizontal, Children = { avatarImage, userName } },
-                    storyImage,
+                    media,
                     titleLabel,
                     descriptionLabel
                 }
