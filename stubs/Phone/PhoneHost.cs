@@ -191,18 +191,15 @@ namespace ZalviVex.Phone
         static void SyncPages()
         {
             var app = Application.Current;
-            var now = new List<Page>();
             if (app?.MainPage != null)
             {
-                var modals = app.NavigationProxy.ModalStack;
-                foreach (var modal in modals)
+                foreach (var modal in app.NavigationProxy.ModalStack)
                 {
                     if (modal.Parent == null) modal.Parent = app;
                     if (modal.Navigation is NavigationProxy proxy && proxy.Inner == null) proxy.Inner = app.NavigationProxy;
                 }
-                for (Page p = modals.Count > 0 ? modals[modals.Count - 1] : app.MainPage; p != null; p = Inner(p))
-                    now.Add(p);
             }
+            var now = Chain();
             var before = shown;
             shown = now;
             for (int i = before.Count - 1; i >= 0; i--)
