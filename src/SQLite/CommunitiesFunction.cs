@@ -57,7 +57,15 @@ namespace ZalviVex.SQLite
 
         public ObservableCollection<Communities> GetGroupsCacheList()
         {
-            return ToList(Connection.Query<CommunitiesDB>("SELECT * FROM CommunitiesDB WHERE CommunityType = ?", "Groups"));
+            try
+            {
+                return ToList(Connection.Query<CommunitiesDB>("SELECT * FROM CommunitiesDB WHERE CommunityType = ?", "Groups"));
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+                return new ObservableCollection<Communities>();
+            }
         }
 
         /// <summary>
@@ -65,7 +73,15 @@ namespace ZalviVex.SQLite
         /// </summary>
         public ObservableCollection<Communities> GetGroupSearchList(string text)
         {
-            return ToList(Connection.Query<CommunitiesDB>("SELECT * FROM CommunitiesDB WHERE CommunityType = ? AND CommunityName LIKE ?", "Groups", "%" + text + "%"));
+            try
+            {
+                return ToList(Connection.Query<CommunitiesDB>("SELECT * FROM CommunitiesDB WHERE CommunityType = ? AND CommunityName LIKE ?", "Groups", "%" + text + "%"));
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+                return new ObservableCollection<Communities>();
+            }
         }
 
         private static ObservableCollection<Communities> ToList(System.Collections.Generic.IEnumerable<CommunitiesDB> rows)

@@ -28,12 +28,26 @@ namespace ZalviVex.SQLite
 
         public void InsertLoginCredentials(LoginTableDB row)
         {
-            Connection.Insert(row);
+            try
+            {
+                Connection.Insert(row);
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+            }
         }
 
         public void UpdateLoginCredentials(LoginTableDB row)
         {
-            Connection.Update(row);
+            try
+            {
+                Connection.Update(row);
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+            }
         }
 
         /// <summary>
@@ -41,12 +55,28 @@ namespace ZalviVex.SQLite
         /// </summary>
         public string GetLoginCredentialsStatus()
         {
-            return Connection.Table<LoginTableDB>().FirstOrDefault()?.Status;
+            try
+            {
+                return Connection.Table<LoginTableDB>().FirstOrDefault()?.Status;
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+                return null;
+            }
         }
 
         public LoginTableDB GetLoginCredentials(string status)
         {
-            return Connection.Query<LoginTableDB>("SELECT * FROM LoginTableDB WHERE Status = ?", status).FirstOrDefault();
+            try
+            {
+                return Connection.Query<LoginTableDB>("SELECT * FROM LoginTableDB WHERE Status = ?", status).FirstOrDefault();
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+                return null;
+            }
         }
     }
 }

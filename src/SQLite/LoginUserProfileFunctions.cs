@@ -28,17 +28,39 @@ namespace ZalviVex.SQLite
 
         public LoginUserProfileTableDB GetProfileCredentialsById(string userId)
         {
-            return Connection.Query<LoginUserProfileTableDB>("SELECT * FROM LoginUserProfileTableDB WHERE UserID = ?", userId).FirstOrDefault();
+            try
+            {
+                return Connection.Query<LoginUserProfileTableDB>("SELECT * FROM LoginUserProfileTableDB WHERE UserID = ?", userId).FirstOrDefault();
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+                return null;
+            }
         }
 
         public void UpdateProfileCredentials(LoginUserProfileTableDB row)
         {
-            Connection.Update(row);
+            try
+            {
+                Connection.Update(row);
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+            }
         }
 
         public void InsertProfileCredentials(LoginUserProfileTableDB row)
         {
-            Connection.Insert(row);
+            try
+            {
+                Connection.Insert(row);
+            }
+            catch (Exception e)
+            {
+                e.ToString();
+            }
         }
     }
 }

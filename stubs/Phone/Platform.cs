@@ -48,8 +48,6 @@ namespace ZalviVex.Phone
         public override void OperationStarted() => Interlocked.Increment(ref Operations);
         public override void OperationCompleted() => Interlocked.Decrement(ref Operations);
 
-        public bool HasWork => !queue.IsEmpty;
-
         public bool TryTake(out (SendOrPostCallback Callback, object State) work) => queue.TryDequeue(out work);
 
         public void WaitForWork(int ms) => signal.WaitOne(ms);

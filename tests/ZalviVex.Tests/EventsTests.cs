@@ -50,7 +50,7 @@ namespace ZalviVex.Tests
         public void MyEventsListsTheUsersOwnAndOpensTheirInfo()
         {
             OpenEvents();
-            Do("tap My events");
+            Do("tap myevent.png");
             Assert.StartsWith("== My events", Screen);
             Assert.Equal(new[] { "Event 11", "Event 4" }, Rows.Select(r => r.Split(" | ")[1]));
             Do("tap Event 4");
@@ -62,7 +62,7 @@ namespace ZalviVex.Tests
         public void ANewEventIsCreatedAndShowsAfterARefresh()
         {
             OpenEvents();
-            Do("tap Create event");
+            Do("tap Plus.png");
             Assert.StartsWith("== Create event", Screen);
             Do("type Txt_Event_name Picnic");
             Do("type Txt_Location Lake side");
@@ -85,7 +85,7 @@ namespace ZalviVex.Tests
             Assert.DoesNotContain("Picnic", Screen);
             Do("refresh");
             Assert.Equal("01/06 | Picnic | Lake side | 09:30 | 0 | Going | 0 | Interested", Rows[0]);
-            Do("tap My events");
+            Do("tap myevent.png");
             Assert.Contains(Rows, r => r.Contains("Picnic"));
         }
 
@@ -93,7 +93,7 @@ namespace ZalviVex.Tests
         public void ARejectedOrOfflineCreateShowsAnErrorAndKeepsTheForm()
         {
             OpenEvents();
-            Do("tap Create event");
+            Do("tap Plus.png");
             Do("type Txt_Event_name Picnic");
             Do("type Txt_Start_Date soon");
             Do("tap Create");

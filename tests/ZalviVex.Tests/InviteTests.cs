@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using Xunit;
-using ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities;
 using ZalviVex.Phone;
 using ZalviVex.SQLite;
 
@@ -38,13 +37,14 @@ namespace ZalviVex.Tests
         public void TheCategoriesAreStoredOnceAndEveryPickerReadsThemBack()
         {
             Start(active: true);
-
-            App.MainPage.Navigation.PushAsync(new Create_Groups_Pages());
-            PhoneHost.Wait();
+            Do("tap More");
+            Do("tap Groups");
+            Do("tap Create group");
             Assert.Contains("picker Picker_Category:  (17 items)", Screen);
             Do("back");
-            App.MainPage.Navigation.PushAsync(new Create_Pages_Page());
-            PhoneHost.Wait();
+            Do("back");
+            Do("tap Pages");
+            Do("tap Create page");
             Assert.Contains("(17 items)", Screen);
 
             using (var catigories = new CatigoriesFunction())

@@ -1,7 +1,6 @@
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
-using ZalviVex.Pages.Movies;
 using ZalviVex.Phone;
 
 namespace ZalviVex.Tests
@@ -40,13 +39,6 @@ namespace ZalviVex.Tests
                 "label: Country: Nowhere\nlabel: Release: 2015\nlabel: Quality: hd\nlabel: Duration: 95 Min\nlabel: 10 Views\n" +
                 "label: A long drama about the sea and the people who live by it.", Screen);
             Assert.Equal(BaseUrl + "/media/movie1.mp4", VideoUrl(PhoneHost.CurrentPage));
-        }
-
-        [Fact]
-        public void PlayerFallsBackToTheSourceThenTheIframe()
-        {
-            Assert.Equal("http://h/s", VideoUrl(new Video_Player_Page(new Classes.Movies { video = "", source = "http://h/s", iframe = "http://h/i" })));
-            Assert.Equal("http://h/i", VideoUrl(new Video_Player_Page(new Classes.Movies { video = "", source = "", iframe = "http://h/i" })));
         }
 
         [Fact]

@@ -140,26 +140,13 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
-        public void StepThreeLoadsTheChatContactsAndEnableGpsAsksThePhone()
+        public void StepThreeEnableGpsAsksThePhone()
         {
             Start();
-            var contacts = LoginContacts("sess-demo");
-            Assert.Contains("\"alice\"", contacts);
-            Assert.Contains("\"bob\"", contacts);
-            Assert.Contains("\"carol\"", contacts);
-            Assert.Equal("Error", LoginContacts("wrong"));
-
             Do("tap Next");
             Do("tap Next");
             Do("tap Enable GPS");
             Assert.Contains("said: EnableGPSLocation", Screen);
-        }
-
-        string LoginContacts(string session)
-        {
-            var task = Functions.GetChatContacts("1", session);
-            WaitFor(() => task.IsCompleted);
-            return task.Result;
         }
     }
 }

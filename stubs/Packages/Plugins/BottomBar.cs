@@ -17,8 +17,5 @@ namespace BottomBar.XamarinForms
             BindableProperty.CreateAttached("TabColor", typeof(Color?), typeof(BottomBarPageExtensions), null);
 
         public static void SetTabColor(this Page page, Color? color) => page.SetValue(TabColorProperty, color);
-
-        /// <summary>Hook: the colour last given to SetTabColor, or null.</summary>
-        public static Color? GetTabColor(this Page page) => (Color?)page.GetValue(TabColorProperty);
     }
 }

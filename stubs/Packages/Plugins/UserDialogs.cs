@@ -4,7 +4,7 @@ using System;
 
 namespace Acr.UserDialogs
 {
-    public enum MaskType { Black, Gradient, Clear, None }
+    public enum MaskType { Black, Gradient, None }
 
     public interface IUserDialogs
     {

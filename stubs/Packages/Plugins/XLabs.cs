@@ -24,7 +24,7 @@ namespace XLabs.Ioc
 
 namespace XLabs.Platform.Services
 {
-    public enum NetworkStatus { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }
+    public enum NetworkStatus { NotReachable, ReachableViaWiFiNetwork }
 
     public interface INetwork
     {

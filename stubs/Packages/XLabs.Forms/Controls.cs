@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace XLabs.Enums
 {
-    public enum ImageOrientation { ImageToLeft, ImageOnTop, ImageToRight, ImageOnBottom, ImageCentered }
+    public enum ImageOrientation { ImageToLeft }
 }
 
 namespace XLabs.Forms.Controls

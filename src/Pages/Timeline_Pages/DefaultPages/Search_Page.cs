@@ -39,7 +39,14 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
 
         private void SearchListview_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            SearchListview.SelectedItem = null;
+            try
+            {
+                SearchListview.SelectedItem = null;
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+            }
         }
 
         private void SearchListview_OnItemTapped(object sender, ItemTappedEventArgs e)
