@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using ZalviVex.Classes;
 using ZalviVex.Controls;
+using ZalviVex.Dependencies;
 using ZalviVex.Languish;
 using ZalviVex.Pages.Timeline_Pages;
 using ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages;
@@ -15,7 +16,7 @@ namespace ZalviVex.Pages
 {
     /// <summary>
     /// The signed-in user's profile as LoginUserFunctions.GetSessionProfileData leaves it: name,
-    /// avatar and cover from Settings, about and counts from the stored profile row, and the
+    /// avatar, cover, about and counts from the stored profile row, and the
     /// previews of followers, groups and liked pages, each with a "see all" list. The toolbar
     /// opens the profile update page.
     /// </summary>
@@ -76,31 +77,39 @@ namespace ZalviVex.Pages
         }
 
         /// <summary>
-        /// Name and pictures come from Settings, about and counts from the stored profile row; a
-        /// profile not downloaded yet leaves them empty.
+        /// Name, pictures, about and counts come from the stored profile row, so they show offline
+        /// too; a profile not downloaded yet leaves them empty.
         /// </summary>
         private void LoadMyProfile()
         {
             try
             {
-                NameLabel.Text = Settings.UserFullName;
-                CoverImage.Source = Settings.Coverimage;
-                AvatarImage.Source = Settings.Avatarimage;
-
                 using (var profileFunctions = new LoginUserProfileFunctions())
                 {
                     var profile = profileFunctions.GetProfileCredentialsById(Settings.User_id);
                     if (profile == null)
                         return;
 
+                    NameLabel.Text = FullName(profile.first_name, profile.last_name, profile.name);
                     AboutLabel.Text = Functions.StringNullRemover(Functions.DecodeString(profile.about));
                     CountsLabel.Text = AppResources.Label_Following + " " + profile.following_number + "   " + AppResources.Label_Followers + " " + profile.followers_number;
+                    CoverImage.Source = Picture(profile.cover);
+                    AvatarImage.Source = Picture(profile.avatar);
                 }
             }
             catch (Exception e)
             {
                 e.ToString();
             }
+        }
+
+        /// <summary>
+        /// The picture as the profile download kept it on the phone, else from its URL.
+        /// </summary>
+        private static ImageSource Picture(string url)
+        {
+            var file = DependencyService.Get<IPicture>().GetPictureFromDisk(url, Settings.User_id);
+            return file == "File Dont Exists" ? new UriImageSource { Uri = new Uri(url) } : (ImageSource)file;
         }
     }
 }

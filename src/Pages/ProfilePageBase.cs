@@ -82,6 +82,17 @@ namespace ZalviVex.Pages
             return layout;
         }
 
+        /// <summary>
+        /// First and last name, as the profile download names the signed-in user; with both
+        /// empty, the server's name.
+        /// </summary>
+        protected static string FullName(string first_name, string last_name, string name)
+        {
+            if (string.IsNullOrEmpty(first_name) && string.IsNullOrEmpty(last_name))
+                return name;
+            return first_name + " " + last_name;
+        }
+
         private static DataTemplate CreateTextTemplate(string path)
         {
             return new DataTemplate(() =>

@@ -68,15 +68,7 @@ namespace ZalviVex.Pages
                     return;
 
                 JObject jsonObj = JObject.FromObject(json["user_data"]);
-                var first_name = jsonObj["first_name"].ToString();
-                var last_name = jsonObj["last_name"].ToString();
-
-                // The same naming rule as the signed-in user's name.
-                if (string.IsNullOrEmpty(first_name) && string.IsNullOrEmpty(last_name))
-                    NameLabel.Text = jsonObj["name"].ToString();
-                else
-                    NameLabel.Text = first_name + " " + last_name;
-
+                NameLabel.Text = FullName(jsonObj["first_name"].ToString(), jsonObj["last_name"].ToString(), jsonObj["name"].ToString());
                 Title = NameLabel.Text;
                 AboutLabel.Text = Functions.StringNullRemover(Functions.DecodeString(jsonObj["about"].ToString()));
                 CountsLabel.Text = AppResources.Label_Following + " " + jsonObj["following_number"] + "   " + AppResources.Label_Followers + " " + jsonObj["followers_number"];

@@ -4,7 +4,8 @@ using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
 using Xunit;
-using ZalviVex.Pages.Timeline_Pages.DefaultPages;
+using ZalviVex.SQLite;
+using ZalviVex.SQLite.Tables;
 using ZalviVex.Phone;
 using ZalviVex.Server;
 
@@ -66,8 +67,6 @@ namespace ZalviVex.Tests
             OpenGroups(session: "wrong");
             Assert.Equal("loading done", PhoneHost.Said.Last(s => s.StartsWith("loading")));
             Assert.Contains("label: No joined group yet", Screen);
-            Do("tap Search");
-            Assert.StartsWith("== Search", Screen);
         }
 
         [Fact]
@@ -87,13 +86,20 @@ namespace ZalviVex.Tests
         [Fact]
         public void SearchNarrowsTheListAndTheSearchPageOpensAGroupWithoutEditForOthers()
         {
-            PostCreateGroup("cooks", "5");
-            OpenGroups();
+            // The phone keeps two groups from an earlier download; Bob has none on the server.
+            using (var cache = new CommunitiesFunction())
+                foreach (var (id, name, label) in new[] { ("101", "funny_folks", "Comedy"), ("900", "cooks", "Education") })
+                    cache.InsertCommunities(new CommunitiesDB { CommunityID = id, CommunityName = name, CommunityType = "Groups", CommunityTypeLabel = label });
+            Start("3", "sess-bob", active: true);
+            Do("tap More");
+            Do("tap Groups");
             Do("type SearchBarCo fun");
             Assert.Contains("  - funny_folks | Comedy", Screen);
             Assert.DoesNotContain("cooks", Screen);
 
-            PhoneHost.CurrentPage.Navigation.PushAsync(new Search_Page());
+            // The refresh finds no group: the empty panel's Search opens the search page.
+            Do("tap Refresh");
+            Do("tap Search");
             Do("type SearchBarGroups coo");
             Assert.Contains("list SearchListview:\n  - cooks | Education", Screen);
             Assert.DoesNotContain("funny_folks", Screen);
@@ -122,10 +128,14 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
-        public void OwnerEditsTheGroupFromItsPageAndAnUntouchedCategoryStays()
+        public void OwnerEditsTheGroupFromItsPageAfterANewStartAndAnUntouchedCategoryStays()
         {
             OpenGroups();
             CreateJokers();
+            ResetStatics();
+            Start();
+            Do("tap More");
+            Do("tap Groups");
             Do("tap jokers");
             Assert.StartsWith("== jokers\ntoolbar: Update group\nlabel: jokers\nlabel: Jokers\nlabel: Comedy\nlabel: About\nlabel: Fun", Screen);
             Do("tap Update group");

@@ -50,7 +50,7 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
-        public void MyProfileShowsTheDownloadedProfileAndSeeAllOpensTheFullLists()
+        public void MyProfileShowsTheDownloadedProfileAndSeeAllOpensTheFullListsAndOfflineTheStoredOne()
         {
             Start(active: true);
             Do("tap More");
@@ -72,6 +72,14 @@ namespace ZalviVex.Tests
 
             Do("tap Update my profile");
             Assert.IsType<Update_MyProfile_Page>(PhoneHost.CurrentPage);
+
+            // A new start offline shows the stored profile.
+            ResetStatics();
+            Start();
+            Do("offline");
+            Do("tap More");
+            Do("tap My profile");
+            Assert.Contains("label: Demo User", Screen);
         }
     }
 }

@@ -12,11 +12,9 @@ namespace ZalviVex.Tests
     /// <summary>Issue 10: my pages list, creating and editing a page.</summary>
     public class PagesTests : PhoneTest
     {
-        void OpenPages(bool walkthrough)
+        void OpenPages(bool active = true)
         {
-            Start(active: !walkthrough);
-            if (walkthrough)
-                foreach (var step in new[] { "tap Next", "tap Next", "tap Finish" }) Do(step);
+            Start(active: active);
             Do("tap More");
             Do("tap Pages");
             WaitFor(() => CommunitiesPage.CommunitiesListItems.Count > 0);
@@ -30,7 +28,7 @@ namespace ZalviVex.Tests
         [Fact]
         public void ListDownloadsMyPagesAndGroupsAndAGroupOpensItsPage()
         {
-            OpenPages(walkthrough: false);
+            OpenPages();
             var screen = Screen;
             Assert.StartsWith("== Pages", screen);
             Assert.Contains("list CommunitiesListview:\n  - demo_page | Science and Technology\n  - funny_folks | Comedy", screen);
@@ -41,9 +39,9 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
-        public void CreateSendsTheCategoryIdAndTheListAndItsEditFormShowThePage()
+        public void CreateSendsTheCategoryIdAndTheListAndItsEditFormShowThePageAfterANewStart()
         {
-            OpenPages(walkthrough: false);
+            OpenPages();
             Do("tap Create page");
             Do("type Txt_Page_name pets");
             Do("type Txt_Page_title Pets");
@@ -54,6 +52,9 @@ namespace ZalviVex.Tests
             Assert.Equal(new[] { "pets", "Pets", "All pets", "16", "1" }, Fields(Page("203"), "page_name", "page_title", "page_description", "page_category", "user_id"));
             Assert.Contains("list CommunitiesListview:\n  - pets | Sport\n  - demo_page", Screen);
 
+            // A new start with the same data opens the page whole.
+            ResetStatics();
+            OpenPages(active: false);
             Do("tap pets");
             var form = Screen;
             Assert.Contains("entry Txt_Page_title: Pets", form);
@@ -62,9 +63,9 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
-        public void MyPageOpensFilledAndUpdateChangesTheServerAndTheList()
+        public void MyPageOpensFilledAndUpdateChangesTheServerTheListAndThePage()
         {
-            OpenPages(walkthrough: true);
+            OpenPages();
             Do("tap demo_page");
             var form = Screen;
             Assert.StartsWith("== Update page", form);
@@ -78,6 +79,8 @@ namespace ZalviVex.Tests
             Do("tap Update");
             Assert.Equal(new[] { "demos", "Demo Things", "All about demos", "15" }, Fields(Page("202"), "page_name", "page_title", "page_description", "page_category"));
             Assert.Contains("  - demos | Science and Technology", Screen);
+            Do("tap demos");
+            Assert.Contains("entry Txt_Page_title: Demo Things", Screen);
             using (var db = new global::SQLite.SQLiteConnection(Path.Combine(Folder, "phone", "CommunitiesTableDB.db3")))
             {
                 var row = db.Table<CommunitiesDB>().Single(c => c.CommunityID == "202");
@@ -89,7 +92,7 @@ namespace ZalviVex.Tests
         [Fact]
         public void AvatarUploadGivesThePageThePickedPicture()
         {
-            OpenPages(walkthrough: false);
+            OpenPages();
             Do("tap demo_page");
             PhoneHost.PickedFile = Path.Combine(Folder, "logo.png");
             File.WriteAllBytes(PhoneHost.PickedFile, Store.TinyPng);

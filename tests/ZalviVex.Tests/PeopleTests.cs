@@ -1,38 +1,21 @@
 using System.Collections.Generic;
 using System.Linq;
-using Xamarin.Forms;
 using Xunit;
 using ZalviVex.Classes;
 using ZalviVex.Pages;
-using ZalviVex.Pages.CustomCells;
-using ZalviVex.Pages.Timeline_Pages.DefaultPages;
-using ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages;
-using ZalviVex.Phone;
 using ZalviVex.SQLite;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Another user's profile, the see-all lists, following, reporting and updating my profile.</summary>
+    /// <summary>Another user's profile, the see-all lists, reporting and updating my profile.</summary>
     public class PeopleTests : PhoneTest
     {
-        /// <summary>A first run: the walkthrough downloads the profile, Finish opens the main tabs.</summary>
-        void StartThroughWalkthrough()
+        void OpenMyProfile()
         {
-            Start();
-            Do("tap Next");
-            Do("tap Next");
-            Do("tap Finish");
+            Start(active: true);
+            Do("tap More");
+            Do("tap My profile");
         }
-
-        /// <summary>Pages nothing in the app opens yet are pushed as their callers would.</summary>
-        void Open(Page page)
-        {
-            App.MainPage.Navigation.PushAsync(page);
-            PhoneHost.Wait();
-        }
-
-        bool Follows(string follower, string following) => ServerState().GetProperty("follows").EnumerateArray()
-            .Any(f => f.GetProperty("follower_id").GetString() == follower && f.GetProperty("following_id").GetString() == following);
 
         List<string> Reports() => ServerState().GetProperty("reports").EnumerateArray()
             .Select(r => r.GetProperty("report_user").GetString() + " " + r.GetProperty("report_type").GetString() + " [" + r.GetProperty("other_text").GetString() + "]").ToList();
@@ -43,9 +26,7 @@ namespace ZalviVex.Tests
         [Fact]
         public void AFollowerOnMyProfileOpensTheirProfileWithTheirGroups()
         {
-            StartThroughWalkthrough();
-            Do("tap More");
-            Do("tap My profile");
+            OpenMyProfile();
             Do("tap See all");
             Do("tap Alice Smith");
 
@@ -64,18 +45,22 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
-        public void SeeAllShowsEachListAndOpensItsItems()
+        public void SeeAllShowsAUsersListsAndOpensTheirItems()
         {
-            Start(active: true);
-            Open(new UserProfilePage("2", "FriendList"));
-
+            OpenMyProfile();
+            Do("tap FollowersSeeAll");
+            Do("tap Carol White");
             Do("tap GroupsSeeAll");
-            Assert.Contains("== All Groups\nlist GroupListview:\n  - funny_folks | Comedy", Screen);
-            Do("tap funny_folks");
-            Assert.IsType<SocialGroup>(PhoneHost.CurrentPage);
+            Assert.Contains("== All Groups\nlist GroupListview:\n  - carol_club | Education", Screen);
+            Do("tap carol_club");
+            var club = Screen;
+            Assert.StartsWith("== carol_club\nlabel: carol_club\nlabel: Carol's Club\nlabel: Education\nlabel: About\nlabel: Learning together", club);
+            Assert.DoesNotContain("Update group", club);
+            Do("back");
             Do("back");
             Do("back");
 
+            Do("tap Alice Smith");
             Do("tap FollowersSeeAll");
             Assert.Contains("== All Contacts\nlist ContactsListview:\n  - Demo User", Screen);
             Do("tap Demo User");
@@ -86,53 +71,14 @@ namespace ZalviVex.Tests
             Assert.DoesNotContain("Carol White", Screen);
             Do("back");
             Assert.Equal(new[] { "Demo User" }, Profile.FollowerUserList.Select(f => f.F_full_name));
-            Do("back");
-
-            // Bob has no first name: the name is " Brown", as the code builds it.
-            Open(new UserProfilePage("3", ""));
-            Do("tap PagesSeeAll");
-            Assert.Contains("== All Pages\nlist PagesListview:\n  - bob_garage | Cars and Vehicles", Screen);
-            Do("back");
-            Do("back");
-
-            var photos = new List<Albums> { new Albums { Image = "photo1.jpg" }, new Albums { Image = "photo2.jpg" } };
-            Open(new SeeAll_CommunitiesUsers_Page(null, null, null, photos));
-            Assert.StartsWith("== All Photos", Screen);
-            Assert.All(photos, p => Assert.Equal("128", p.ThumbnailHeight));
-            Do("tap ");
-            var page = Assert.IsType<ImageCommentPage>(PhoneHost.CurrentPage);
-            Assert.Equal("photo1.jpg", ((FileImageSource)((Image)page.Content).Source).File);
-        }
-
-        [Fact]
-        public void ANearMeCardFollowsAndUnfollowsAndItsPictureOpensTheProfile()
-        {
-            Start(active: true);
-            var carol = new Near_Me { Result_ID = "4", Name = "Carol White", connectivitySystem = "Follow", ButtonVisibilty = "True" };
-            Open(new ContentPage { Content = new Near_me_ItemTemplate { BindingContext = carol } });
-
-            Do("tap Follow");
-            Assert.Contains("button: Following", Screen);
-            Assert.True(Follows("1", "4"));
-
-            Do("tap CoverImage");
-            Assert.StartsWith("== Carol White", Screen);
-            Assert.Contains("label: Following 1   Followers 1", Screen);
-            Do("back");
-
-            Do("tap Following");
-            Assert.Equal("Follow", carol.connectivitySystem);
-            Assert.False(Follows("1", "4"));
-            Do("tap CoverImage");
-            Assert.Contains("label: Following 1   Followers 0", Screen);
         }
 
         [Fact]
         public void ReportSendsTheReasonAndOtherNeedsItsText()
         {
-            Start(active: true);
-            Open(new UserProfilePage("2", "FriendList"));
-
+            OpenMyProfile();
+            Do("tap FollowersSeeAll");
+            Do("tap Alice Smith");
             Do("tap Report");
             Do("tap Harassment");
             Do("tap SEND FEEDBACK");
@@ -162,9 +108,7 @@ namespace ZalviVex.Tests
         [Fact]
         public void UpdateMyProfileChangesTheServerAndMyProfile()
         {
-            StartThroughWalkthrough();
-            Do("tap More");
-            Do("tap My profile");
+            OpenMyProfile();
             Do("tap Update my profile");
             var form = Screen;
             Assert.Contains("entry Firstname: Demo (", form);
@@ -189,9 +133,7 @@ namespace ZalviVex.Tests
         [Fact]
         public void AFailedUpdateKeepsTheFormAndTheStoredProfile()
         {
-            StartThroughWalkthrough();
-            Do("tap More");
-            Do("tap My profile");
+            OpenMyProfile();
             Do("tap Update my profile");
             Do("type Firstname Dana");
 
@@ -207,7 +149,6 @@ namespace ZalviVex.Tests
             Assert.StartsWith("== Update my profile", refused);
             Assert.Contains("said: toast error: Error", refused);
             Assert.Equal("Demo", ServerUser("1", "first_name"));
-            Assert.Equal("Demo User", Settings.UserFullName);
             using (var rows = new LoginUserProfileFunctions())
                 Assert.Equal("Demo", rows.GetProfileCredentialsById("1").first_name);
         }

@@ -148,13 +148,6 @@ namespace ZalviVex.Pages.Timeline_Pages
                         }
                     }
 
-                    // First and last name, as the profile download builds it; with both empty
-                    // the server names the user by the username.
-                    if (string.IsNullOrEmpty(Firstname.Text) && string.IsNullOrEmpty(LastName.Text))
-                        Settings.UserFullName = Settings.Username;
-                    else
-                        Settings.UserFullName = Firstname.Text + " " + LastName.Text;
-
                     UserDialogs.Instance.ShowSuccess(AppResources.Label2_Done, 2000);
                     await Navigation.PopAsync(true);
                 }

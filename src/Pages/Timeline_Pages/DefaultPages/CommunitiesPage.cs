@@ -9,6 +9,7 @@ using XLabs.Ioc;
 using XLabs.Platform.Device;
 using XLabs.Platform.Services;
 using ZalviVex.Classes;
+using ZalviVex.Controls;
 using ZalviVex.Languish;
 using ZalviVex.Pages.Register_pages;
 using ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities;
@@ -83,7 +84,14 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
 
         private void CommunitiesPage_OnDisappearing(object sender, EventArgs e)
         {
-            UserDialogs.Instance.HideLoading();
+            try
+            {
+                UserDialogs.Instance.HideLoading();
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+            }
         }
 
         private void CreatePage_OnClicked(object sender, EventArgs e)
@@ -100,16 +108,28 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
 
         private void CommunitiesListview_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            CommunitiesListview.SelectedItem = null;
+            try
+            {
+                CommunitiesListview.SelectedItem = null;
+            }
+            catch (Exception exception)
+            {
+                exception.ToString();
+            }
         }
 
-        private void CommunitiesListview_OnItemTapped(object sender, ItemTappedEventArgs e)
+        private async void CommunitiesListview_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             try
             {
                 var item = e.Item as Communities;
                 if (item?.CommunityType == "Pages")
                 {
+                    // Online, my profile is downloaded first, as my profile page does, so a page
+                    // after a new start or a saved edit opens whole.
+                    if (Resolver.Resolve<IDevice>().Network.InternetConnectionStatus() != NetworkStatus.NotReachable)
+                        await LoginUserFunctions.GetSessionProfileData(Settings.User_id, Settings.Session);
+
                     // My page as get_user_data gave it, or as much of it as the row holds.
                     var page = Profile.Liked_PagesList.FirstOrDefault(a => a.P_page_id == item.CommunityID) ?? new Profile.Liked_Pages
                     {

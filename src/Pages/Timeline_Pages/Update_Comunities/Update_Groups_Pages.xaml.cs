@@ -211,16 +211,6 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                                 // server update succeeded.
                                 resultItem.CommunityTypeLabel = Picker_Category.SelectedItem.ToString();
                             }
-                            // The group the form was filled from now holds the saved values too.
-                            var group = GroupDataList.FirstOrDefault();
-                            if (group != null)
-                            {
-                                group.G_group_name = Txt_Group_name.Text;
-                                group.G_group_title = Txt_Group_title.Text;
-                                group.G_about = Editor_About.Text;
-                                group.G_category_id = selectedCatigories;
-                                group.G_category = Picker_Category.SelectedItem.ToString();
-                            }
                             var comFunc = new CommunitiesFunction();
                             // The local database copy receives the same values as the list item,
                             // so both stay in step with what was just sent.

@@ -184,17 +184,6 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                             items.CommunityTypeID = selectedCatigories;
                             items.CommunityTypeLabel = Picker_Category.SelectedItem.ToString();
                         }
-                        // The page the form was filled from now holds the saved values too.
-                        var page = PageDataList.FirstOrDefault();
-                        if (page != null)
-                        {
-                            page.P_page_name = Txt_Page_name.Text;
-                            page.P_page_title = Txt_Page_title.Text;
-                            page.P_page_description = Editor_description.Text;
-                            page.P_about = Editor_description.Text;
-                            page.P_page_category = selectedCatigories;
-                            page.P_category = Picker_Category.SelectedItem.ToString();
-                        }
 
                         CommunitiesFunction function = new CommunitiesFunction();
                         // Also writes the page to the local SQLite store, so the change survives

@@ -185,18 +185,6 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityType = "Groups",
                                 CommunityTypeLabel = AppResources.Label_Groups
                             }); 
-
-                            // The signed-in user's groups now hold the new one, so its page offers the edit.
-                            Profile.GroupList.Add(new Profile.Group
-                            {
-                                G_id = ids,
-                                G_user_id = Settings.User_id,
-                                G_group_name = names,
-                                G_group_title = Txt_Group_title.Text,
-                                G_about = Editor_About.Text,
-                                G_category_id = selectedCatigories,
-                                G_category = Picker_Category.SelectedItem as string
-                            });
                         }
 
                         // The page closes on both the error and the success path, so the user's

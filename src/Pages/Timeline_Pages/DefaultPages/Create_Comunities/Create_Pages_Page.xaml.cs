@@ -193,20 +193,6 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityType = "Pages",
                                 CommunityTypeLabel = Picker_Category.SelectedItem.ToString()
                             });
-
-                            // The signed-in user's pages now hold the new one, so its edit form opens filled.
-                            Classes.Profile.Liked_PagesList.Add(new Classes.Profile.Liked_Pages
-                            {
-                                P_page_id = id,
-                                P_user_id = Settings.User_id,
-                                P_page_name = groupName,
-                                P_page_title = Txt_Page_title.Text,
-                                P_page_description = Editor_description.Text,
-                                P_about = Editor_description.Text,
-                                P_page_category = selectedCatigories,
-                                P_category = Picker_Category.SelectedItem.ToString(),
-                                P_is_page_onwer = "1"
-                            });
                         }
 
 
