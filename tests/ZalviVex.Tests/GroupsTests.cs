@@ -51,7 +51,7 @@ namespace ZalviVex.Tests
 
             PostCreateGroup("cooks", "5");
             Do("tap Refresh");
-            Assert.Contains("  - cooks | Education", Screen);
+            WaitFor(() => Screen.Contains("  - cooks | Education"));
 
             Do("back");
             Do("offline");
