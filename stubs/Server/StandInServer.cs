@@ -41,7 +41,9 @@ public static class StandInServer
             var path = "media/" + ctx.Request.RouteValues["file"];
             var up = api.Media(path);
             ctx.Response.ContentType = up != null && up.ContentType != "" ? up.ContentType : up != null ? "application/octet-stream" : "image/png";
-            await ctx.Response.Body.WriteAsync(up?.Data ?? Store.TinyPng);
+            var data = up?.Data ?? Store.TinyPng;
+            ctx.Response.ContentLength = data.Length;
+            await ctx.Response.Body.WriteAsync(data);
         });
         app.MapGet("/debug/state", ctx => WriteJson(ctx, api.Snapshot()));
 
@@ -57,10 +59,16 @@ public static class StandInServer
         return a.TrimEnd('/');
     }
 
+    /// <summary>
+    /// Writes the whole answer with its length, so the client has it all once the headers arrive
+    /// (chunked, its end would wait for this handler to finish on a busy thread pool).
+    /// </summary>
     static async Task WriteJson(HttpContext ctx, object body)
     {
+        var data = JsonSerializer.SerializeToUtf8Bytes(body, Store.Json);
         ctx.Response.ContentType = "application/json; charset=utf-8";
-        await ctx.Response.WriteAsync(JsonSerializer.Serialize(body, Store.Json));
+        ctx.Response.ContentLength = data.Length;
+        await ctx.Response.Body.WriteAsync(data);
     }
 
     static async Task<Req> Read(HttpContext ctx)
