@@ -577,14 +577,7 @@ namespace ZalviVex.Controls
                         // A display name is built only when at least one name part exists. With
                         // first "Ann" and last "" it becomes "Ann " with a trailing space. With
                         // both empty it falls back to the server's name field.
-                        if (string.IsNullOrEmpty(first_name) && string.IsNullOrEmpty(last_name))
-                        {
-                            Settings.UserFullName = name;
-                        }
-                        else
-                        {
-                            Settings.UserFullName = first_name + " " + last_name;
-                        }
+                        Settings.UserFullName = ProfilePageBase.FullName(first_name, last_name, name);
 
                         // The picture service signals a cache miss by returning the exact text
                         // "File Dont Exists". This comparison must match that text character for

@@ -83,10 +83,10 @@ namespace ZalviVex.Pages
         }
 
         /// <summary>
-        /// First and last name, as the profile download names the signed-in user; with both
-        /// empty, the server's name.
+        /// First and last name; with both empty, the server's name. The profile download names
+        /// the signed-in user so too.
         /// </summary>
-        protected static string FullName(string first_name, string last_name, string name)
+        public static string FullName(string first_name, string last_name, string name)
         {
             if (string.IsNullOrEmpty(first_name) && string.IsNullOrEmpty(last_name))
                 return name;
