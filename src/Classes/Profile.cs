@@ -830,14 +830,13 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(newHandler, value);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(orgHandler, value);
                         // CompareExchange returns whatever the field held just before the call. If
-                        // that equals newHandler, this thread's store won. If another thread
-                        // changed the field first, orgHandler now holds that newer list and the
-                        // loop rebuilds from it, so no subscription is lost to a race.
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        // that is orgHandler, this thread's store won. If another thread changed
+                        // the field first, the loop reads the newer list and rebuilds from it, so
+                        // no subscription is lost to a race.
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
                 remove
                 {
@@ -849,13 +848,12 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
+                        orgHandler = _propertyChanged;
                         // Removing the last handler makes Remove return null, so the field goes
                         // back to null. OnPropertyChanged relies on that null to mean there are no
                         // subscribers.
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
             }
             /// <summary>
@@ -1961,10 +1959,9 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
                 remove
                 {
@@ -1974,10 +1971,9 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
             }
             public virtual void OnPropertyChanged(string propertyName)
@@ -2229,10 +2225,9 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
                 remove
                 {
@@ -2242,10 +2237,9 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
             }
             public virtual void OnPropertyChanged(string propertyName)
@@ -2738,10 +2732,9 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
                 remove
                 {
@@ -2751,10 +2744,9 @@ namespace ZalviVex.Classes
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
-                        newHandler = orgHandler;
-                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(newHandler, value);
-                        orgHandler = System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler);
-                    } while (orgHandler != newHandler);
+                        orgHandler = _propertyChanged;
+                        newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(orgHandler, value);
+                    } while ((object)System.Threading.Interlocked.CompareExchange(ref _propertyChanged, newHandler, orgHandler) != orgHandler);
                 }
             }
             public virtual void OnPropertyChanged(string propertyName)

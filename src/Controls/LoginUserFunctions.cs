@@ -355,16 +355,17 @@ namespace ZalviVex.Controls
                                     }
 
                                 }
-                                // The counter is static and shared, so it is reset here. Otherwise
-                                // the next refresh would start at the old count and show fewer, or
-                                // no, preview items. If an item throws mid-loop, the catch skips
-                                // this reset and the next call starts from the stale count.
+                                // The counter is static and shared, so it is reset here, and in
+                                // the catch when an item throws mid-loop. Otherwise the next
+                                // refresh would start at the old count and show fewer, or no,
+                                // preview items.
                                 itemFollower_Count = 0;
 
                             }
                             catch (Exception e)
                             {
                                 e.ToString();
+                                itemFollower_Count = 0;
                             }
 
                         }
@@ -449,6 +450,7 @@ namespace ZalviVex.Controls
                             catch (Exception e)
                             {
                                 e.ToString();
+                                itemGroup_Count = 0;
                             }
 
                         }
@@ -567,6 +569,7 @@ namespace ZalviVex.Controls
                             catch (Exception e)
                             {
                                 e.ToString();
+                                itemPages_Count = 0;
                             }
 
                         }

@@ -130,6 +130,9 @@ namespace ZalviVex.Pages
                 {
                     CrossContacts.Current.PreferContactAggregation = false;
 
+                    // The scan runs off the UI thread and fills a plain list; the bound collection
+                    // is filled from it after the await, back on the UI thread.
+                    var scanned = new System.Collections.Generic.List<PhoneContacts>();
                     await Task.Run(() =>
                     {
                         if (CrossContacts.Current.Contacts == null)
@@ -149,7 +152,7 @@ namespace ZalviVex.Pages
 
                                 // A contact whose name is already listed adds nothing. This keeps
                                 // a second scan from duplicating rows.
-                                var isPhoneExists = PhoneContactsItemsCollection.FirstOrDefault(item => item.Name == contact.FirstName + " " + contact.LastName);
+                                var isPhoneExists = PhoneContactsItemsCollection.Concat(scanned).FirstOrDefault(item => item.Name == contact.FirstName + " " + contact.LastName);
                                 if (isPhoneExists != null)
                                     break;
 
@@ -158,7 +161,7 @@ namespace ZalviVex.Pages
                                 // above, this is the first number seen for that name.
                                 string json = JsonConvert.SerializeObject(Dictionary.ToArray().FirstOrDefault(pair => pair.Key == contact.FirstName + " " + contact.LastName));
 
-                                PhoneContactsItemsCollection.Add(new PhoneContacts
+                                scanned.Add(new PhoneContacts
                                 {
                                     Name = contact.FirstName + " " + contact.LastName,
                                     Phone = phone.Number,
@@ -171,7 +174,8 @@ namespace ZalviVex.Pages
                             }
                         }
                     });
-
+                    foreach (var item in scanned)
+                        PhoneContactsItemsCollection.Add(item);
                 }
 
                 ActionsListview.ItemsSource = PhoneContactsItemsCollection;
@@ -181,6 +185,7 @@ namespace ZalviVex.Pages
             catch (Exception e)
             {
                 e.ToString();
+                UserDialogs.Instance.HideLoading();
             }
         }
 

@@ -96,9 +96,17 @@ namespace ZalviVex.Pages
     			// so a user id holding '&', '=' or spaces would change the request.
     			var jsonStr = string.Format(Settings.Website + "/app_api.php?application=phone&type=report&report_user={0}&report_type={1}&other_text={2}",_userid, send_data, Uri.EscapeDataString(other_text ?? ""));
 
-    			var response = await client.GetAsync(jsonStr);
-    			response.EnsureSuccessStatusCode ();
-    			var content = await response.Content.ReadAsStringAsync();
+    			string content;
+    			// No connection or a failed HTTP status is shown like the other failures, and the
+    			// screen stays open.
+    			try{
+    				var response = await client.GetAsync(jsonStr);
+    				response.EnsureSuccessStatusCode ();
+    				content = await response.Content.ReadAsStringAsync();
+    			}catch {
+    				await DisplayAlert("error", "connection error", "OK");
+    				return;
+    			}
 
                 // An empty body counts as a failure, and the screen stays open.
                 if(content == "") { 

@@ -1,6 +1,8 @@
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using Xunit;
+using ZalviVex.Pages;
 using ZalviVex.Phone;
 using ZalviVex.SQLite;
 
@@ -17,6 +19,11 @@ namespace ZalviVex.Tests
             var contacts = Path.Combine(Folder, "contacts.txt");
             File.WriteAllLines(contacts, new[] { "Ann;Lee;555-0001", "Ben;Ray;555-0002,555-0003", "Cy;Nophone;" });
             PhoneHost.ContactsFile = contacts;
+            // The bound list changes on the UI thread only, on the first scan and on a refresh.
+            var ui = System.Environment.CurrentManagedThreadId;
+            var offUi = 0;
+            NotifyCollectionChangedEventHandler watch = (s, e) => { if (System.Environment.CurrentManagedThreadId != ui) offUi++; };
+            InviteFriendsPage.PhoneContactsItemsCollection.CollectionChanged += watch;
             Start(active: true);
 
             Do("tap More");
@@ -31,6 +38,8 @@ namespace ZalviVex.Tests
             File.AppendAllLines(contacts, new[] { "Dee;Fox;555-0004" });
             Do("tap Refresh Contacts");
             Assert.Equal(new[] { "  - Ann Lee | 555-0001", "  - Ben Ray | 555-0002", "  - Dee Fox | 555-0004" }, Rows(Screen));
+            InviteFriendsPage.PhoneContactsItemsCollection.CollectionChanged -= watch;
+            Assert.Equal(0, offUi);
         }
 
         [Fact]

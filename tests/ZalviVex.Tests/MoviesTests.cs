@@ -74,5 +74,16 @@ namespace ZalviVex.Tests
             Assert.Contains(List, screen);
             Assert.DoesNotContain("Offline mode", screen);
         }
+
+        [Fact]
+        public void ASecondPullWhileTheDownloadRunsListsEachMovieOnce()
+        {
+            OpenMovies();
+            PhoneHost.Do("refresh");
+            PhoneHost.Do("refresh");
+            PhoneHost.Wait();
+            Assert.Equal(3, Screen.Split('\n').Count(l => l.StartsWith("  - ")));
+            Assert.Contains(List, Screen);
+        }
     }
 }

@@ -103,6 +103,17 @@ namespace ZalviVex.Tests
             Do("tap Hate Speech");
             Do("tap SEND FEEDBACK");
             Assert.Equal(new[] { "2 harassment []", "2 other [fake shop & more]", "2 hate []" }, Reports());
+
+            // Offline, sending shows an error and the page stays for another try.
+            Do("tap Report");
+            Do("tap Unauthorized Sales");
+            Do("offline");
+            Do("tap SEND FEEDBACK");
+            var offline = Screen;
+            Assert.StartsWith("== What's Wrong?", offline);
+            Assert.Contains("said: alert: error: ", offline);
+            Assert.DoesNotContain("crash", offline);
+            Assert.Equal(3, Reports().Count);
         }
 
         [Fact]

@@ -82,15 +82,11 @@ namespace ZalviVex.Pages.Movies
         }
 
         // Get Movies Function 
-        public async void Get_Movies()
+        public async System.Threading.Tasks.Task Get_Movies()
         {
             try
             {
                 PullToRefreshLayoutView.IsRefreshing = true;
-                // Cleared before the request, so during loading and after a failed request the
-                // list is empty; a later page construction will then fetch again.
-                if (Movieslist.Count > 0)
-                { Movieslist.Clear(); }
 
                 try
                 {
@@ -123,6 +119,11 @@ namespace ZalviVex.Pages.Movies
                             {
                                 EmptyPage.IsVisible = false;
                                 MoviesListView.IsVisible = true;
+                                // Cleared only once a list has arrived, in the same step as the
+                                // refill, so two downloads never both add their movies and a failed
+                                // one keeps the list shown.
+                                if (Movieslist.Count > 0)
+                                { Movieslist.Clear(); }
 
                                 foreach (var contact in contactsfromjson)
                                 {
@@ -397,10 +398,9 @@ namespace ZalviVex.Pages.Movies
                 {
                     pageChosen.MoviesListView.IsVisible = true;
                     pageChosen.EmptyPage.IsVisible = false;
-                    // Get_Movies is async void, so this call returns at its first await; IsBusy
-                    // drops to false before the download ends, and the spinner is held only by
-                    // Get_Movies setting IsRefreshing itself.
-                    pageChosen.Get_Movies();
+                    // Awaited, so IsBusy and the spinner hold until the download ends and a second
+                    // pull meanwhile is turned away.
+                    await pageChosen.Get_Movies();
                     IsBusy = false;
                 }
             }

@@ -111,10 +111,10 @@ namespace ZalviVex.Pages.Register_pages
             try
             {
                 // The element grows to 1.5 while fading in over half the duration, then scales
-                // back to 1. With 600 ms the fade takes 300 ms, after which a 600 ms shrink
-                // starts.
+                // back to 1. With 600 ms the grow and fade take 300 ms, after which a 600 ms
+                // shrink starts.
                 await Task.WhenAll(
-                    uiElement.ScaleTo(1.5, duration, Easing.CubicIn),
+                    uiElement.ScaleTo(1.5, duration / 2, Easing.CubicIn),
                     uiElement.FadeTo(1, duration / 2, Easing.CubicInOut).ContinueWith(a =>
                     {
                         // ContinueWith can run off the UI thread, so the scale-back is marshalled

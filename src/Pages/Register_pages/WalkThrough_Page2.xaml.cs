@@ -140,7 +140,7 @@ namespace ZalviVex.Pages.Register_pages
                             // A match is found by CommunityID only, so a page and a group with the
                             // same id count as one entry. When nothing matches, check is null and
                             // Contains(null) is false, which sends the item to the add branch.
-                            var check = CommunitiesPage.CommunitiesListItems.FirstOrDefault(community => community.CommunityID == P_page_id);
+                            var check = CommunitiesPage.CommunitiesListItems.FirstOrDefault(community => community.CommunityID == P_page_id && community.CommunityType == "Pages");
                             if (CommunitiesPage.CommunitiesListItems.Contains(check))
                             {
                                 // Only the name and picture of an existing entry are refreshed.
@@ -222,7 +222,7 @@ namespace ZalviVex.Pages.Register_pages
                                 };
                                 DependencyService.Get<IPicture>().SavePictureToDisk(avatar, g_id);
                             }
-                            var check = CommunitiesPage.CommunitiesListItems.FirstOrDefault(community => community.CommunityID == g_id);
+                            var check = CommunitiesPage.CommunitiesListItems.FirstOrDefault(community => community.CommunityID == g_id && community.CommunityType == "Groups");
                             if (CommunitiesPage.CommunitiesListItems.Contains(check))
                             {
                                 if (check.CommunityName != group_name)
@@ -326,12 +326,12 @@ namespace ZalviVex.Pages.Register_pages
             {
                 if (uiElement == null)
                     return;
-                // Each element scales up to 1.5 and fades in at once. The fade takes half the
-                // duration, so for 600 ms it takes 300 ms. When the fade ends, the scale back to 1
+                // Each element scales up to 1.5 and fades in at once. Both take half the
+                // duration, so for 600 ms they take 300 ms. When the fade ends, the scale back to 1
                 // is posted to the main thread, because the continuation may run on a worker
                 // thread. That scale-down is not awaited, so this method can finish while it is
                 // still running.
-                await Task.WhenAll(uiElement.ScaleTo(1.5, duration, Easing.CubicIn), uiElement.FadeTo(1, duration / 2, Easing.CubicInOut).ContinueWith(task => Device.BeginInvokeOnMainThread(() =>
+                await Task.WhenAll(uiElement.ScaleTo(1.5, duration / 2, Easing.CubicIn), uiElement.FadeTo(1, duration / 2, Easing.CubicInOut).ContinueWith(task => Device.BeginInvokeOnMainThread(() =>
                     uiElement.ScaleTo(1, duration, Easing.CubicOut))));
             }
             catch (Exception e1)

@@ -92,9 +92,9 @@ namespace ZalviVex.Pages.Register_pages
         {
             try
             {
-                // Scale and fade start together; the fade runs for half the duration, e.g. 250 ms
-                // of a 500 ms item.
-                var animationScale = uiElement.ScaleTo(1.5, duration, Easing.CubicIn);
+                // Scale and fade start together and run for half the duration, e.g. 250 ms of a
+                // 500 ms item, so the grow ends before the shrink starts.
+                var animationScale = uiElement.ScaleTo(1.5, duration / 2, Easing.CubicIn);
 
                 // ContinueWith can run off the UI thread, so the shrink back to scale 1 is posted
                 // to the main thread.

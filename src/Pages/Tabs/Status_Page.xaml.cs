@@ -58,9 +58,6 @@ namespace ZalviVex.Pages.Tabs
             try
             {
                 AddStoryListview.IsRefreshing = true;
-                // The list is emptied before the delay and the request, so it shows no stories
-                // until the new response is parsed. On failure it stays empty.
-                StoriesListCollection.Clear();
                 // This waits 2 seconds before the request, with the refresh indicator already
                 // shown.
                 await Task.Delay(2000);
@@ -82,6 +79,9 @@ namespace ZalviVex.Pages.Tabs
                     {
                         var jsonAvatarObject = JObject.Parse(result);
                         JArray dataget = JArray.Parse(jsonAvatarObject.SelectToken("stories").ToString());
+                        // The shown stories are replaced only once a new list has arrived; a failed
+                        // request keeps them.
+                        StoriesListCollection.Clear();
                         // An empty "stories" array adds nothing, but the list is still bound and
                         // refreshing still stops below.
                         if (dataget.Count > 0)
@@ -151,10 +151,9 @@ namespace ZalviVex.Pages.Tabs
                                         {
                                             videoname = video["filename"].ToString();
                                             string type = video["type"].ToString();
-                                            // Each pass replaces the list, so only the last
-                                            // video's filename ends up in Listofvideos and
-                                            // filename.
-                                            viedeos = new List<string>(){videoname};
+                                            // Every video goes into Listofvideos; filename
+                                            // keeps the last one.
+                                            viedeos.Add(videoname);
                                         }
                                     }
                                 }
@@ -210,8 +209,7 @@ namespace ZalviVex.Pages.Tabs
                     }
                     else
                     {
-                        // A non-200 status leaves the already cleared list empty and only stops
-                        // the indicator.
+                        // A non-200 status leaves the list as it was and only stops the indicator.
                         AddStoryListview.IsRefreshing = false;
                     }
                 }
@@ -240,17 +238,20 @@ namespace ZalviVex.Pages.Tabs
                         new KeyValuePair<string, string>("s", Settings.Session),
                         new KeyValuePair<string, string>("story_id",Story_Page.Trachdata.ID),
                     });
-                    // The api_status read below is never checked, so the story stays removed from
-                    // the list even if the server call fails.
+                    // The story is already off the list; a refused or failed delete is told to the
+                    // user, and the next refresh shows the story again.
                     var response = await client.PostAsync(Settings.Website + "/app_api.php?application=phone&type=delete_story", values);
                     response.EnsureSuccessStatusCode();
                     var result = await response.Content.ReadAsStringAsync();
                     var status = JsonConvert.DeserializeObject<Dictionary<string, object>>(result)["api_status"];
+                    if (status.ToString() != "200")
+                        DependencyService.Get<IMessage>().LongAlert(AppResources.Label_Error);
                 }
             }
             catch (Exception exception)
             {
                 Debug.WriteLine(exception);
+                DependencyService.Get<IMessage>().LongAlert(AppResources.Label_Error);
             }
         }
         
