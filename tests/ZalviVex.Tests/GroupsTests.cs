@@ -150,6 +150,28 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
+        public void AGroupCreatedWithoutACategoryOpensFilledAndItsUpdateSaves()
+        {
+            OpenGroups();
+            Do("tap Create group");
+            Do("type Txt_Group_name bare_club");
+            Do("type Editor_About Plain");
+            Do("tap Create");
+            Do("tap bare_club");
+            Do("tap Update group");
+            Assert.Contains("editor Editor_About: Plain", Screen);
+            Do("type Txt_Group_title Bare");
+            Do("tap Update");
+
+            var g = Group("bare_club");
+            Assert.Equal(("Bare", "Plain"), (g.GetProperty("group_title").GetString(), g.GetProperty("about").GetString()));
+            var screen = Screen;
+            Assert.StartsWith("== bare_club", screen);
+            Assert.Contains("said: toast success: Done", screen);
+            Assert.DoesNotContain("toast error", screen);
+        }
+
+        [Fact]
         public void AvatarUploadGivesTheGroupThePickedPicture()
         {
             OpenGroups();

@@ -63,6 +63,29 @@ namespace ZalviVex.Tests
         }
 
         [Fact]
+        public void APageCreatedWithoutACategoryIsListedAndAfterANewStartItsUpdateSaves()
+        {
+            OpenPages();
+            Do("tap Create page");
+            Do("type Txt_Page_name bare");
+            Do("tap Create");
+            var screen = Screen;
+            Assert.Contains("said: toast success: Done", screen);
+            Assert.Contains("list CommunitiesListview:\n  - bare", screen);
+
+            ResetStatics();
+            OpenPages(active: false);
+            Do("tap bare");
+            Assert.StartsWith("== Update page", Screen);
+            Do("type Txt_Page_title Bare");
+            Do("tap Update");
+            Assert.Equal("Bare", Page("203").GetProperty("page_title").GetString());
+            screen = Screen;
+            Assert.StartsWith("== Pages", screen);
+            Assert.DoesNotContain("toast error", screen);
+        }
+
+        [Fact]
         public void MyPageOpensFilledAndUpdateChangesTheServerTheListAndThePage()
         {
             OpenPages();

@@ -326,6 +326,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
                                 CommunityUrl = url
                             });
                         }
+                        sqlEntry.Dispose();
 
                         CommunitiesListview.ItemsSource = GroupsListItems;
                         CommunitiesListview.IsVisible = true;

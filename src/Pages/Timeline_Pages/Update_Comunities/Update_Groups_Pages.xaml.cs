@@ -58,9 +58,9 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         Txt_Group_name.Text = item.G_group_name;
                         Txt_Group_title.Text = item.G_group_title;
                         // The stored category id is treated as 1-based while the picker index is
-                        // 0-based, so id 3 selects the third entry (index 2); an id of 0 gives -1,
-                        // which leaves the picker with no selection.
-                        Picker_Category.SelectedIndex = Convert.ToInt32(item.G_category_id) - 1;
+                        // 0-based, so id 3 selects the third entry (index 2); an id of 0, or none,
+                        // gives -1, which leaves the picker with no selection.
+                        Picker_Category.SelectedIndex = int.TryParse(item.G_category_id, out var category_id) ? category_id - 1 : -1;
                         Editor_About.Text = item.G_about;
                     }
                 }
@@ -206,10 +206,9 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                                 resultItem.CommunityName = Txt_Group_name.Text;
                                 resultItem.CommunityType = "Groups";
                                 resultItem.CommunityTypeID = selectedCatigories;
-                                // SelectedItem is null when no category is picked, which throws
-                                // here; the catch then shows the error dialog even though the
-                                // server update succeeded.
-                                resultItem.CommunityTypeLabel = Picker_Category.SelectedItem.ToString();
+                                // SelectedItem is null when no category is picked; the label is
+                                // then left empty.
+                                resultItem.CommunityTypeLabel = Picker_Category.SelectedItem?.ToString();
                             }
                             var comFunc = new CommunitiesFunction();
                             // The local database copy receives the same values as the list item,
@@ -220,8 +219,9 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                                 CommunityName = Txt_Group_name.Text,
                                 CommunityType = "Groups",
                                 CommunityTypeID = selectedCatigories,
-                                CommunityTypeLabel = Picker_Category.SelectedItem.ToString()
+                                CommunityTypeLabel = Picker_Category.SelectedItem?.ToString()
                             });
+                            comFunc.Dispose();
                         }
 
                         await Navigation.PopAsync(true);
@@ -270,6 +270,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         streamReader.BaseStream.CopyTo(memstream);
                         imageData1 = memstream.ToArray();
                     }
+                    streamReader.Dispose();
                     var MimeTipe = MimeType.GetMimeType(imageData1, file.Path);
                     // The upload runs in the background without being awaited, so its success or
                     // error result is never shown and the page can close before it finishes.
@@ -318,6 +319,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         streamReader.BaseStream.CopyTo(memstream);
                         imageData1 = memstream.ToArray();
                     }
+                    streamReader.Dispose();
                     var MimeTipe = MimeType.GetMimeType(imageData1, file.Path);
                     // Same background upload as the avatar, with "cover" as the image type.
                     Task.Factory.StartNew(() => UploadPhoto(file.GetStream(), file.Path, MimeTipe, "cover").ConfigureAwait(false));

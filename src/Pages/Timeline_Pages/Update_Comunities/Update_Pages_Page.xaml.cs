@@ -53,10 +53,10 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                     Txt_Page_name.Text = items.P_page_name;
                     Txt_Page_title.Text = items.P_page_title;
                     // Server category ids start at 1 and picker indexes at 0, so category "3"
-                    // selects index 2. Setting SelectedIndex here raises
-                    // CategoryPicker_OnSelectedIndexChanged, which fills selectedCatigories with
-                    // the page's current category before the user touches the picker.
-                    Picker_Category.SelectedIndex = Convert.ToInt32(items.P_page_category) - 1;
+                    // selects index 2, and no category selects nothing. Setting SelectedIndex here
+                    // raises CategoryPicker_OnSelectedIndexChanged, which fills selectedCatigories
+                    // with the page's current category before the user touches the picker.
+                    Picker_Category.SelectedIndex = int.TryParse(items.P_page_category, out var category) ? category - 1 : -1;
                     Editor_description.Text = items.P_about;
                 }
             }
@@ -182,7 +182,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                             items.CommunityName = Txt_Page_name.Text;
                             items.CommunityType = "Pages";
                             items.CommunityTypeID = selectedCatigories;
-                            items.CommunityTypeLabel = Picker_Category.SelectedItem.ToString();
+                            items.CommunityTypeLabel = Picker_Category.SelectedItem?.ToString();
                         }
 
                         CommunitiesFunction function = new CommunitiesFunction();
@@ -194,8 +194,9 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                             CommunityName = Txt_Page_name.Text,
                             CommunityType = "Pages",
                             CommunityTypeID = selectedCatigories,
-                            CommunityTypeLabel = Picker_Category.SelectedItem.ToString(),
+                            CommunityTypeLabel = Picker_Category.SelectedItem?.ToString(),
                         });
+                        function.Dispose();
                     }
                     // The page is popped after both the success and the error message, so the user
                     // never stays on the form to retry.
@@ -255,6 +256,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         reader.BaseStream.CopyTo(memoryStream);
                         data = memoryStream.ToArray();
                     }
+                    reader.Dispose();
 
                     MimeTipe = MimeType.GetMimeType(data, file.Path);
 
@@ -310,6 +312,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         reader.BaseStream.CopyTo(memoryStream);
                         data = memoryStream.ToArray();
                     }
+                    reader.Dispose();
 
                     MimeTipe = MimeType.GetMimeType(data, file.Path);
                     // Same fire-and-forget upload as the avatar, with image_type "cover";

@@ -111,8 +111,8 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 string id = o["group_id"].ToString();
 
                                 // This packs the name and id as "name=<name>=id=<id>". The click
-                                // handler splits it on '=' and reads parts 1 and 3, so the two
-                                // must keep the same layout.
+                                // handler reads the name up to the last "=id=" and the id after
+                                // it, so the two must keep the same layout.
                                 return "name=" + name + "=id=" + id;
                             }
                             break;
@@ -145,10 +145,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                     string results = await Create_Pages_Http(Txt_Group_name.Text, Txt_Group_title.Text, Editor_About.Text, selectedCatigories);
                     if (!string.IsNullOrEmpty(results))
                     {
-                        // Failures are detected by the word "Error" in the result. Any success
-                        // string containing "Error", for example in a group name, takes this
-                        // branch too.
-                        if (results.Contains("Error"))
+                        // Failures are the results that start with "Error"; a success starts
+                        // with "name=", whatever the group name holds.
+                        if (results.StartsWith("Error"))
                         {
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.ShowError(AppResources.Label_Error, 2000);
@@ -158,12 +157,11 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.ShowSuccess(AppResources.Label2_Done, 2000);
 
-                            // The string is split on '=', so a group name that contains '=' shifts
-                            // the parts, and split[3] then holds part of the name, not the id.
-                            // Example: "name=A=B=id=7" gives split[1] = "A" and split[3] = "id".
-                            var split = results.Split('=');
-                            var names = split[1];
-                            var ids = split[3];
+                            // The id follows the last "=id=", so a group name that contains '='
+                            // stays whole. Example: "name=A=B=id=7" gives "A=B" and "7".
+                            var split = results.LastIndexOf("=id=");
+                            var names = results.Substring(5, split - 5);
+                            var ids = results.Substring(split + 4);
                             ImageSource image_commuity = "d_group.jpg";
                             CreateGroups = true;
                             // The new group goes in at the top of the list.
@@ -185,6 +183,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityType = "Groups",
                                 CommunityTypeLabel = AppResources.Label_Groups
                             }); 
+                            communities.Dispose();
                         }
 
                         // The page closes on both the error and the success path, so the user's

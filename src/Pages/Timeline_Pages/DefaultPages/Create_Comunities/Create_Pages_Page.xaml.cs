@@ -112,9 +112,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 var Id = fetch["page_id"].ToString();
 
                                 // Packs the result as "name=<name>=id=<id>", which the click
-                                // handler splits on '=' and reads at indexes 1 and 3. For name
-                                // "Cafe" and id "42", Split gives ["name","Cafe","id","42"]. A
-                                // name containing '=' shifts those positions.
+                                // handler reads as the name up to the last "=id=" and the id after
+                                // it. For name "Cafe" and id "42" that gives "Cafe" and "42"; a
+                                // name containing '=' stays whole.
                                 return "name=" + Name + "=id=" + Id + "";
                             }
                             break;
@@ -149,10 +149,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                   
                     if (!string.IsNullOrEmpty(Http))
                     {
-                        // Create_Pages_Http marks its failures with text containing "Error". A
-                        // success string whose page name contains "Error" is also shown as an
-                        // error.
-                        if (Http.Contains("Error"))
+                        // Create_Pages_Http marks its failures with text starting with "Error";
+                        // a success starts with "name=", whatever the page name holds.
+                        if (Http.StartsWith("Error"))
                         {
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.ShowError(Languish.AppResources.Label_Error, 2000);
@@ -162,10 +161,10 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.ShowSuccess(Languish.AppResources.Label2_Done, 2000);
 
-                            var groupId = Http.Split('=');
+                            var groupId = Http.LastIndexOf("=id=");
 
-                            var groupName = groupId[1];
-                            var id = groupId[3];
+                            var groupName = Http.Substring(5, groupId - 5);
+                            var id = Http.Substring(groupId + 4);
 
                             ImageSource pageImage = "d_page.jpg";
 
@@ -180,7 +179,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityName = groupName,
                                 CommunityType = "Pages",
                                 CommunityPicture = pageImage,
-                                CommunityTypeLabel = Picker_Category.SelectedItem.ToString()
+                                CommunityTypeLabel = Picker_Category.SelectedItem?.ToString()
                             });
 
                             // Insert Into Database 
@@ -191,8 +190,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 CommunityName = groupName,
                                 CommunityPicture = pageImage.ToString(),
                                 CommunityType = "Pages",
-                                CommunityTypeLabel = Picker_Category.SelectedItem.ToString()
+                                CommunityTypeLabel = Picker_Category.SelectedItem?.ToString()
                             });
+                            communitiesFunctions.Dispose();
                         }
 
 

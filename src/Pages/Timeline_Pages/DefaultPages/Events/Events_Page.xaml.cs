@@ -122,10 +122,9 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                             });
                             var OrderNr = await client.PostAsync(Settings.Website + "/app_api.php?application=phone&type=get_events", content);
                             OrderNr.EnsureSuccessStatusCode();
-                            // ConfigureAwait(false) lets the rest of this method continue off the
-                            // UI thread. That is why the visibility changes below go through
-                            // BeginInvokeOnMainThread.
-                            var GetCode = await OrderNr.Content.ReadAsStringAsync().ConfigureAwait(false);
+                            // The rest of this method continues on the UI thread, which fills the
+                            // bound lists and sets the list view.
+                            var GetCode = await OrderNr.Content.ReadAsStringAsync();
                             //decode message and get status code
                             var GetApiStatus = JsonConvert.DeserializeObject<Dictionary<string, object>>(GetCode)["api_status"].ToString();
                             // api_status is compared as a string. Any other value leaves both
@@ -136,17 +135,16 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                                 JObject Results = JObject.Parse(GetCode);
 
                                 JArray EventsJsonResults = JArray.Parse(Results.SelectToken("events").ToString());
+                                // Only a first load (empty offset) clears the list. Paged loads
+                                // append. An empty first-load result empties the list, so the
+                                // empty panel shows below.
+                                if (offset == "") //First load
+                                {
+                                    //clear old list position
+                                    EventsListItems.Clear();
+                                }
                                 if (EventsJsonResults.Count > 0)
                                 {
-                                    // Only a first load (empty offset) clears the list. Paged
-                                    // loads append. The clear happens only when the response has
-                                    // events, so an empty first-load result leaves the old items
-                                    // in place.
-                                    if (offset == "") //First load
-                                    {
-                                        //clear old list position
-                                        EventsListItems.Clear();
-                                    }
                                     foreach (var item in EventsJsonResults)
                                     {
                                         var id = item["id"].ToString();
