@@ -826,7 +826,7 @@ namespace ZalviVex.Classes
                     // only if the field still holds the list that was read. Delegates are
                     // immutable, so Combine always returns a new object and never changes the one
                     // other threads may be holding.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -844,7 +844,7 @@ namespace ZalviVex.Classes
                     // without the last matching occurrence of value. If value is absent or null,
                     // it returns the list unchanged, and the compare-and-swap then succeeds with
                     // no change.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -1955,7 +1955,7 @@ namespace ZalviVex.Classes
                 {
                     // This lock-free add has the same retry loop as in User_Data. It repeats until
                     // CompareExchange confirms that no other thread replaced the list in between.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -1967,7 +1967,7 @@ namespace ZalviVex.Classes
                 {
                     // This lock-free remove works the same way. When the last handler goes, the
                     // field returns to null.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -2221,7 +2221,7 @@ namespace ZalviVex.Classes
                 {
                     // This add uses the same compare-and-swap retry as the other models, so
                     // concurrent subscriptions are not lost.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -2233,7 +2233,7 @@ namespace ZalviVex.Classes
                 {
                     // This remove uses the same compare-and-swap retry. When the last handler
                     // goes, the field returns to null.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -2728,7 +2728,7 @@ namespace ZalviVex.Classes
                 add
                 {
                     // This add uses the same compare-and-swap retry as the other models.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
@@ -2740,7 +2740,7 @@ namespace ZalviVex.Classes
                 {
                     // This remove uses the same compare-and-swap retry. When the last handler
                     // goes, the field returns to null.
-                    System.ComponentModel.PropertyChangedEventHandler orgHandler = _propertyChanged;
+                    System.ComponentModel.PropertyChangedEventHandler orgHandler;
                     System.ComponentModel.PropertyChangedEventHandler newHandler;
                     do
                     {
