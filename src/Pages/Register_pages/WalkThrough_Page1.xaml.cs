@@ -23,7 +23,7 @@ namespace ZalviVex.Pages.Register_pages
                 // Any status other than NotReachable counts as online.
                 if (status != NetworkStatus.NotReachable)
                 {
-                    LoadContacts();
+                    LoadProfileData();
                 }
             }
             catch (Exception ex)
@@ -33,7 +33,7 @@ namespace ZalviVex.Pages.Register_pages
 
         }
 
-        async public void LoadContacts()
+        async public void LoadProfileData()
         {
             try
             {

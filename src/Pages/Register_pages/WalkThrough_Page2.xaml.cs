@@ -78,9 +78,9 @@ namespace ZalviVex.Pages.Register_pages
                         // read. If the groups token is missing, the exception is caught and
                         // Label_Error is returned, but the pages stay in the list and the
                         // database.
-                        JArray Json = JArray.Parse(((JContainer)JObject.Parse(result)).SelectToken("mypage").ToString());
+                        JArray pagesArray = JArray.Parse(JObject.Parse(result).SelectToken("mypage").ToString());
 
-                        foreach (var item in Json)
+                        foreach (var item in pagesArray)
                         {
                             var P_page_id = item["page_id"].ToString();
                             var user_id = item["user_id"].ToString();
@@ -122,14 +122,14 @@ namespace ZalviVex.Pages.Register_pages
                             // The dependency service reports a cache miss with the exact string
                             // "File Dont Exists", not with null. That sentinel must stay in step
                             // with the IPicture implementation.
-                            var db_Picture_Pronamel = DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, P_page_id);
-                            var ImageSource = Xamarin.Forms.ImageSource.FromFile(db_Picture_Pronamel);
+                            var pictureFromDisk = DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, P_page_id);
+                            var ImageSource = Xamarin.Forms.ImageSource.FromFile(pictureFromDisk);
 
                             // On a cache miss the avatar is shown from its URL for now, and a copy
                             // is saved to disk under the page id so later runs can load it from
                             // file. new Uri throws on a relative or empty avatar, which ends the
                             // whole loop through the catch.
-                            if (db_Picture_Pronamel == "File Dont Exists")
+                            if (pictureFromDisk == "File Dont Exists")
                             {
                                 ImageSource = new UriImageSource()
                                 {
@@ -137,8 +137,8 @@ namespace ZalviVex.Pages.Register_pages
                                 };
                                 DependencyService.Get<IPicture>().SavePictureToDisk(avatar, P_page_id);
                             }
-                            // A match is found by CommunityID only, so a page and a group with the
-                            // same id count as one entry. When nothing matches, check is null and
+                            // A match needs both CommunityID and type, so a page and a group with the
+                            // same id stay two entries. When nothing matches, check is null and
                             // Contains(null) is false, which sends the item to the add branch.
                             var check = CommunitiesPage.CommunitiesListItems.FirstOrDefault(community => community.CommunityID == P_page_id && community.CommunityType == "Pages");
                             if (CommunitiesPage.CommunitiesListItems.Contains(check))
@@ -146,7 +146,7 @@ namespace ZalviVex.Pages.Register_pages
                                 // Only the name and picture of an existing entry are refreshed.
                                 // The type label and category keep their first values.
                                 if (check.CommunityName != Pname)
-                                    check.CommunityName = (Pname);
+                                    check.CommunityName = Pname;
                                 // When the URL changed, the picture is rebuilt from the new URL,
                                 // but ImageUrlString is left as it was. Because of that, the
                                 // comparison stays unequal on every later fetch.
@@ -183,12 +183,12 @@ namespace ZalviVex.Pages.Register_pages
                         }
 
 
-                        var Jsons = JArray.Parse(((JContainer)JObject.Parse(result)).SelectToken("mygroups").ToString());
+                        var groupsArray = JArray.Parse(JObject.Parse(result).SelectToken("mygroups").ToString());
                         // This empty check comes after the pages loop, so it only skips the groups
                         // loop when both arrays are empty.
-                        if (Jsons.Count <= 0 && Json.Count <= 0)
+                        if (groupsArray.Count <= 0 && pagesArray.Count <= 0)
                             return "emety";
-                        foreach (var item in Jsons)
+                        foreach (var item in groupsArray)
                         {
                             // Groups are keyed by "id" here, while "group_id" is read separately
                             // and not used for the key.
@@ -211,10 +211,10 @@ namespace ZalviVex.Pages.Register_pages
                             var type = item["type"].ToString();
                             var username = item["username"].ToString();
 
-                            var db_Picture_Pronamel = DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, g_id);
-                            var ImageSource = Xamarin.Forms.ImageSource.FromFile(db_Picture_Pronamel);
+                            var pictureFromDisk = DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, g_id);
+                            var ImageSource = Xamarin.Forms.ImageSource.FromFile(pictureFromDisk);
 
-                            if (db_Picture_Pronamel == "File Dont Exists")
+                            if (pictureFromDisk == "File Dont Exists")
                             {
                                 ImageSource = new UriImageSource()
                                 {
@@ -226,7 +226,7 @@ namespace ZalviVex.Pages.Register_pages
                             if (CommunitiesPage.CommunitiesListItems.Contains(check))
                             {
                                 if (check.CommunityName != group_name)
-                                    check.CommunityName = (group_name);
+                                    check.CommunityName = group_name;
                                 if (check.ImageUrlString != avatar)
                                     check.CommunityPicture = new UriImageSource { Uri = new Uri(avatar) };
                             }

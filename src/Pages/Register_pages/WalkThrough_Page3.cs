@@ -73,13 +73,11 @@ namespace ZalviVex.Pages.Register_pages
         {
             try
             {
-                var animationTask = Task.WhenAll(
-                  AnimateItem(LabelText,500),
-                  AnimateItem(LabelText2,600),
+                await Task.WhenAll(
+                  AnimateItem(HeaderLabel,500),
+                  AnimateItem(DescriptionLabel,600),
                   AnimateItem(GpsButton,700)
                 );
-
-                await animationTask;
             }
             catch (Exception exception)
             {
@@ -123,7 +121,7 @@ namespace ZalviVex.Pages.Register_pages
   
         }
 
-        private void WalkThrough_Page1_OnAppearing(object sender, EventArgs e)
+        private void WalkThrough_Page3_OnAppearing(object sender, EventArgs e)
         {
             try
             {
@@ -172,7 +170,7 @@ namespace ZalviVex.Pages.Register_pages
         }
 
 
-        private void GpsButton_OnClickedButtonClicked(object sender, EventArgs e)
+        private void GpsButton_OnClicked(object sender, EventArgs e)
         {
             try
             {

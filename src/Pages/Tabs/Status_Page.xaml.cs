@@ -77,15 +77,15 @@ namespace ZalviVex.Pages.Tabs
                     var status = JsonConvert.DeserializeObject<Dictionary<string, object>>(result)["api_status"];
                     if (status.ToString() == "200")
                     {
-                        var jsonAvatarObject = JObject.Parse(result);
-                        JArray dataget = JArray.Parse(jsonAvatarObject.SelectToken("stories").ToString());
+                        var storiesResponse = JObject.Parse(result);
+                        JArray stories = JArray.Parse(storiesResponse.SelectToken("stories").ToString());
                         // The shown stories are replaced only once a new list has arrived; a failed
                         // request keeps them.
                         StoriesListCollection.Clear();
                         // An empty "stories" array adds nothing, but the list is still bound and
                         // refreshing still stops below.
-                        if (dataget.Count > 0)
-                            foreach (var data in dataget)
+                        if (stories.Count > 0)
+                            foreach (var data in stories)
                             {
                                 string id = data["id"].ToString();
 
@@ -119,9 +119,9 @@ namespace ZalviVex.Pages.Tabs
                                             CachingEnabled = true,
                                             CacheValidity = new TimeSpan(2, 0, 0, 0)
                                         });
-                                        foreach (var VARIABLE in jsonObjectimage)
+                                        foreach (var image in jsonObjectimage)
                                         {
-                                            string imageurl = VARIABLE["filename"].ToString();
+                                            string imageurl = image["filename"].ToString();
                                             _listofimages.Add(new UriImageSource
                                             {
                                                 Uri = new Uri(imageurl),
