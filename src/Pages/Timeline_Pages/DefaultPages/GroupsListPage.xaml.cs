@@ -60,7 +60,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
                 // would add another "Create group" row.
                 if (AddGroupsListItems.FirstOrDefault(a => a.CommunityType == "Create_Groups") == null)
                 {
-                    Communities pro = new Communities
+                    Communities createGroupRow = new Communities
                     {
                         CommunityID = "",
                         CommunityName = AppResources.label_Create_Groups,
@@ -68,7 +68,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
                         CommunityPicture = "G_Add_ProUsers.png",
                         CommunityTypeLabel = AppResources.Label_Groups
                     };
-                    AddGroupsListItems.Add(pro);
+                    AddGroupsListItems.Add(createGroupRow);
                 }
 
                 AddCommunitiesListview.ItemsSource = AddGroupsListItems;
@@ -240,8 +240,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
                             CommunitiesListview.IsVisible = false;
                             AddCommunitiesListview.IsVisible = false;
 
-                            var emety = "emety";
-                            return emety;
+                            return "emety";
                         }
 
                         foreach (var item in jsonArray)
@@ -347,8 +346,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
                 // Any failure ends up here, including a missing api_status or a missing "mygroups"
                 // field.
                 UserDialogs.Instance.ShowError(AppResources.Label_Connection_Lost, 2000);
-                var danger = AppResources.Label_Error;
-                return danger;
+                return AppResources.Label_Error;
             }
         }
         private void Refresh_OnClicked(object sender, EventArgs e)
@@ -373,7 +371,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages
             }
         }
 
-        private void CommunitiesPage_OnDisappearing(object sender, EventArgs e)
+        private void GroupsListPage_OnDisappearing(object sender, EventArgs e)
         {
             try
             {

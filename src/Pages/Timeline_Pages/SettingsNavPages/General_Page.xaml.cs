@@ -26,7 +26,7 @@ namespace ZalviVex.Pages.Timeline_Pages.SettingsNavPages
             }
         }
     }
-    public class LedColorstems : INotifyPropertyChanged
+    public class LedColorItem : INotifyPropertyChanged
     {
         private string checkicon;
         private string colorText;
@@ -83,9 +83,8 @@ namespace ZalviVex.Pages.Timeline_Pages.SettingsNavPages
         /// </summary>
         public virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
-            // The event is read once so the null check and the call use the same delegate.
-            PropertyChangedEventHandler handler = PropertyChanged;
-            handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            // ?. reads the event once, so the null check and the call use the same delegate.
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -75,10 +75,10 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
         {
             try
             {
-                var selectedItem = (Picker)sender;
-                if (selectedItem != null)
+                var picker = (Picker)sender;
+                if (picker != null)
                 {
-                    var index = selectedItem.SelectedIndex;
+                    var index = picker.SelectedIndex;
                     // The category sent to the server is the id, the picker index plus one, so the
                     // third entry is sent as "3", the id read in the constructor. The constructor's
                     // prefill already fires this handler.
@@ -126,22 +126,20 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                     var responseString = await responseContent.ReadAsStringAsync();
 
                     //check Api Status
-                    var data1 = JsonConvert.DeserializeObject<Dictionary<string, object>>(responseString);
+                    var json = JsonConvert.DeserializeObject<Dictionary<string, object>>(responseString);
                     // A response without "api_status" throws KeyNotFoundException, also handled by
                     // the catch as an error.
-                    var status = data1["api_status"].ToString();
+                    var status = json["api_status"].ToString();
                     if (status == "200")
                     {
 
-                        var result = "success";
-                        return result;
+                        return "success";
 
                     }
                     else
                     {
                         //Error
-                        var result = "Error Update group";
-                        return result;
+                        return "Error Update group";
                     }
                 }
             }
@@ -149,8 +147,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
             {
                 exception.ToString();
 
-                var result = "Error Update group";
-                return result;
+                return "Error Update group";
             }
         }
 
@@ -263,15 +260,15 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                     // The picked image is read fully into memory only to detect its MIME type; the
                     // upload itself opens a second stream from the file.
                     var streamReader = new StreamReader(file.GetStream());
-                    byte[] imageData1 = null;
+                    byte[] imageData = null;
 
                     using (var memstream = new MemoryStream())
                     {
                         streamReader.BaseStream.CopyTo(memstream);
-                        imageData1 = memstream.ToArray();
+                        imageData = memstream.ToArray();
                     }
                     streamReader.Dispose();
-                    var MimeTipe = MimeType.GetMimeType(imageData1, file.Path);
+                    var MimeTipe = MimeType.GetMimeType(imageData, file.Path);
                     // The upload runs in the background without being awaited, so its success or
                     // error result is never shown and the page can close before it finishes.
                     Task.Factory.StartNew(() => UploadPhoto(file.GetStream(), file.Path, MimeTipe, "avatar").ConfigureAwait(false));
@@ -295,7 +292,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
 
                 if (!CrossMedia.Current.IsPickPhotoSupported)
                 {
-                    await DisplayAlert((AppResources.Label2_Oops), (AppResources.Label2_You_Cannot_pick_an_image), (AppResources.Label_OK));
+                    await DisplayAlert(AppResources.Label2_Oops, AppResources.Label2_You_Cannot_pick_an_image, AppResources.Label_OK);
                     return;
                 }
 
@@ -312,15 +309,15 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                 {
 
                     var streamReader = new StreamReader(file.GetStream());
-                    byte[] imageData1 = null;
+                    byte[] imageData = null;
 
                     using (var memstream = new MemoryStream())
                     {
                         streamReader.BaseStream.CopyTo(memstream);
-                        imageData1 = memstream.ToArray();
+                        imageData = memstream.ToArray();
                     }
                     streamReader.Dispose();
-                    var MimeTipe = MimeType.GetMimeType(imageData1, file.Path);
+                    var MimeTipe = MimeType.GetMimeType(imageData, file.Path);
                     // Same background upload as the avatar, with "cover" as the image type.
                     Task.Factory.StartNew(() => UploadPhoto(file.GetStream(), file.Path, MimeTipe, "cover").ConfigureAwait(false));
                     Coverimage = file.Path;
@@ -360,7 +357,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                     { "user", "test" },
                 };
 
-                var data1 = JsonConvert.SerializeObject(data);
+                var dataJson = JsonConvert.SerializeObject(data);
 
                 var client = new HttpClient();
                 var formData = new MultipartFormDataContent();
@@ -373,7 +370,7 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         {"group_id", group_id},
                         {"type", "avatar_cover"},
                         {"image_type", image_type},
-                        {"data", data1}
+                        {"data", dataJson}
                     };
 
                     foreach (var keyValuePair in dict)
@@ -388,27 +385,24 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                 // .Result blocks the calling thread until the POST completes; this method is only
                 // started on a worker task, not on the UI thread.
                 var responseString = await client.PostAsync("/app_api.php?application=phone&type=u_group", formData).Result.Content.ReadAsStringAsync().ConfigureAwait(false);
-                var data12 = JsonConvert.DeserializeObject<Dictionary<string, object>>(responseString);
+                var json = JsonConvert.DeserializeObject<Dictionary<string, object>>(responseString);
                 // As in the text update, only api_status "200" counts as success, and a missing
                 // key is handled as an error by the catch.
-                var status2 = data12["api_status"].ToString();
-                if (status2 == "200")
+                var status = json["api_status"].ToString();
+                if (status == "200")
                 {
-                    var result2 = AppResources.Label3_Success;
-                    return result2;
+                    return AppResources.Label3_Success;
 
                 }
                 else
                 {
-                    var result2 = AppResources.Label_Error;
-                    return result2;
+                    return AppResources.Label_Error;
                 }
             }
             catch (Exception exception)
             {
                 exception.ToString();
-                var result2 = AppResources.Label_Error;
-                return result2;
+                return AppResources.Label_Error;
             }
         }
     }

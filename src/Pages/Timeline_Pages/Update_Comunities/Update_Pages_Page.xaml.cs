@@ -45,19 +45,19 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
             PageDataList = PageList;
             if (PageDataList.Count > 0)
             {
-                var items = PageDataList.FirstOrDefault();
+                var page = PageDataList.FirstOrDefault();
 
-                if (items != null)
+                if (page != null)
                 {
-                    page_id = items.P_page_id;
-                    Txt_Page_name.Text = items.P_page_name;
-                    Txt_Page_title.Text = items.P_page_title;
+                    page_id = page.P_page_id;
+                    Txt_Page_name.Text = page.P_page_name;
+                    Txt_Page_title.Text = page.P_page_title;
                     // Server category ids start at 1 and picker indexes at 0, so category "3"
                     // selects index 2, and no category selects nothing. Setting SelectedIndex here
                     // raises CategoryPicker_OnSelectedIndexChanged, which fills selectedCatigories
                     // with the page's current category before the user touches the picker.
-                    Picker_Category.SelectedIndex = int.TryParse(items.P_page_category, out var category) ? category - 1 : -1;
-                    Editor_description.Text = items.P_about;
+                    Picker_Category.SelectedIndex = int.TryParse(page.P_page_category, out var category) ? category - 1 : -1;
+                    Editor_description.Text = page.P_about;
                 }
             }
         }
@@ -155,9 +155,9 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                 dictionary.Add("page_category", selectedCatigories);
 
                 //Serialize and send it to server api
-                var dataa = JsonConvert.SerializeObject(dictionary);
+                var data = JsonConvert.SerializeObject(dictionary);
 
-                var output = await update_Pages_Http(dataa);
+                var output = await update_Pages_Http(data);
 
                 if (!string.IsNullOrEmpty(output))
                 {
@@ -175,14 +175,14 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
                         // the new name and category when this page is popped. Ids are matched as
                         // strings, and if the page is not in the list only the database row below
                         // is written.
-                        var items =  CommunitiesPage.CommunitiesListItems.FirstOrDefault(a => a.CommunityID == page_id);
-                        if (items != null )
+                        var row =  CommunitiesPage.CommunitiesListItems.FirstOrDefault(a => a.CommunityID == page_id);
+                        if (row != null )
                         {
-                            items.CommunityID = page_id;
-                            items.CommunityName = Txt_Page_name.Text;
-                            items.CommunityType = "Pages";
-                            items.CommunityTypeID = selectedCatigories;
-                            items.CommunityTypeLabel = Picker_Category.SelectedItem?.ToString();
+                            row.CommunityID = page_id;
+                            row.CommunityName = Txt_Page_name.Text;
+                            row.CommunityType = "Pages";
+                            row.CommunityTypeID = selectedCatigories;
+                            row.CommunityTypeLabel = Picker_Category.SelectedItem?.ToString();
                         }
 
                         CommunitiesFunction function = new CommunitiesFunction();
@@ -380,10 +380,10 @@ namespace ZalviVex.Pages.Timeline_Pages.Update_Comunities
 
                 // .Result blocks the calling thread until the response arrives. That thread is the
                 // one running the task started with Task.Factory.StartNew.
-                var outPutText = client.PostAsync("/app_api.php?application=phone&type=u_page", formData).Result
+                var responseTask = client.PostAsync("/app_api.php?application=phone&type=u_page", formData).Result
                     .Content.ReadAsStringAsync().ConfigureAwait(false);
 
-                var json = JsonConvert.DeserializeObject<Dictionary<string, object>>(await outPutText);
+                var json = JsonConvert.DeserializeObject<Dictionary<string, object>>(await responseTask);
 
                 // As in update_Pages_Http, a missing api_status key throws and ends in the catch,
                 // which returns Label_Error.

@@ -75,7 +75,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
             }
         }
 
-        public static async Task<string> Create_Pages_Http(string group_name, string title, string about, string category)
+        public static async Task<string> Create_Group_Http(string group_name, string title, string about, string category)
         {
             try
             {
@@ -142,7 +142,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                     // There, ShowError takes over the display.
                     UserDialogs.Instance.ShowLoading(AppResources.Label_Loading, MaskType.Gradient);
 
-                    string results = await Create_Pages_Http(Txt_Group_name.Text, Txt_Group_title.Text, Editor_About.Text, selectedCatigories);
+                    string results = await Create_Group_Http(Txt_Group_name.Text, Txt_Group_title.Text, Editor_About.Text, selectedCatigories);
                     if (!string.IsNullOrEmpty(results))
                     {
                         // Failures are the results that start with "Error"; a success starts
@@ -159,16 +159,16 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
 
                             // The id follows the last "=id=", so a group name that contains '='
                             // stays whole. Example: "name=A=B=id=7" gives "A=B" and "7".
-                            var split = results.LastIndexOf("=id=");
-                            var names = results.Substring(5, split - 5);
-                            var ids = results.Substring(split + 4);
+                            var idMarker = results.LastIndexOf("=id=");
+                            var groupName = results.Substring(5, idMarker - 5);
+                            var groupId = results.Substring(idMarker + 4);
                             ImageSource image_commuity = "d_group.jpg";
                             CreateGroups = true;
                             // The new group goes in at the top of the list.
                             GroupsListPage.GroupsListItems.Insert(0, new Communities
                             {
-                                CommunityID = ids,
-                                CommunityName = names,
+                                CommunityID = groupId,
+                                CommunityName = groupName,
                                 CommunityType = "Groups",
                                 CommunityPicture = image_commuity,
                                 CommunityTypeLabel = AppResources.Label_Groups
@@ -177,8 +177,8 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             var communities = new CommunitiesFunction();
                             communities.InsertCommunities(new CommunitiesDB
                             {
-                                CommunityID = ids,
-                                CommunityName = names,
+                                CommunityID = groupId,
+                                CommunityName = groupName,
                                 CommunityPicture = image_commuity + "",
                                 CommunityType = "Groups",
                                 CommunityTypeLabel = AppResources.Label_Groups

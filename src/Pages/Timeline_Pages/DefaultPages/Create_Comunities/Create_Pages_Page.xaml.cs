@@ -66,8 +66,8 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                     // Stores the category id, the picker index plus one, so the first item is sent
                     // as "1". With no selection SelectedIndex is -1, giving "0". If nothing is ever
                     // picked the field stays the empty string.
-                    var ItemsSource = SenderPicker.SelectedIndex + 1;
-                    selectedCatigories = ItemsSource.ToString();
+                    var categoryId = SenderPicker.SelectedIndex + 1;
+                    selectedCatigories = categoryId.ToString();
                 }
             }
             catch (Exception exception)
@@ -98,11 +98,11 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
 
                     var fetch = JsonConvert.DeserializeObject<Dictionary<string, object>>(content);
 
-                    var Message = fetch["api_status"].ToString();
+                    var status = fetch["api_status"].ToString();
 
                     // fetch["api_status"] throws KeyNotFoundException when the key is absent, and
                     // the catch turns that into the error text.
-                    switch (Message)
+                    switch (status)
                     {
                         case "200":
                             if (fetch["api_text"].ToString() == "success")
@@ -115,7 +115,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                                 // handler reads as the name up to the last "=id=" and the id after
                                 // it. For name "Cafe" and id "42" that gives "Cafe" and "42"; a
                                 // name containing '=' stays whole.
-                                return "name=" + Name + "=id=" + Id + "";
+                                return "name=" + Name + "=id=" + Id;
                             }
                             break;
 
@@ -145,13 +145,13 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                 
                 // Entry and Editor Text may be null when the user typed nothing.
                 // FormUrlEncodedContent receives them exactly as given.
-                var Http = await Create_Pages_Http(Txt_Page_name.Text, Txt_Page_title.Text, Editor_description.Text, selectedCatigories);
+                var result = await Create_Pages_Http(Txt_Page_name.Text, Txt_Page_title.Text, Editor_description.Text, selectedCatigories);
                   
-                    if (!string.IsNullOrEmpty(Http))
+                    if (!string.IsNullOrEmpty(result))
                     {
                         // Create_Pages_Http marks its failures with text starting with "Error";
                         // a success starts with "name=", whatever the page name holds.
-                        if (Http.StartsWith("Error"))
+                        if (result.StartsWith("Error"))
                         {
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.ShowError(Languish.AppResources.Label_Error, 2000);
@@ -161,10 +161,10 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.ShowSuccess(Languish.AppResources.Label2_Done, 2000);
 
-                            var groupId = Http.LastIndexOf("=id=");
+                            var idMarker = result.LastIndexOf("=id=");
 
-                            var groupName = Http.Substring(5, groupId - 5);
-                            var id = Http.Substring(groupId + 4);
+                            var pageName = result.Substring(5, idMarker - 5);
+                            var id = result.Substring(idMarker + 4);
 
                             ImageSource pageImage = "d_page.jpg";
 
@@ -176,7 +176,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             CommunitiesPage.CommunitiesListItems.Insert(0, new Classes.Communities
                             {
                                 CommunityID = id,
-                                CommunityName = groupName,
+                                CommunityName = pageName,
                                 CommunityType = "Pages",
                                 CommunityPicture = pageImage,
                                 CommunityTypeLabel = Picker_Category.SelectedItem?.ToString()
@@ -187,7 +187,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Create_Comunities
                             communitiesFunctions.InsertCommunities(new SQLite.Tables.CommunitiesDB
                             {
                                 CommunityID = id,
-                                CommunityName = groupName,
+                                CommunityName = pageName,
                                 CommunityPicture = pageImage.ToString(),
                                 CommunityType = "Pages",
                                 CommunityTypeLabel = Picker_Category.SelectedItem?.ToString()

@@ -120,19 +120,19 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                                 new KeyValuePair<string, string>("s", Settings.Session),
                                 new KeyValuePair<string, string>("offset", offset),
                             });
-                            var OrderNr = await client.PostAsync(Settings.Website + "/app_api.php?application=phone&type=get_events", content);
-                            OrderNr.EnsureSuccessStatusCode();
+                            var response = await client.PostAsync(Settings.Website + "/app_api.php?application=phone&type=get_events", content);
+                            response.EnsureSuccessStatusCode();
                             // The rest of this method continues on the UI thread, which fills the
                             // bound lists and sets the list view.
-                            var GetCode = await OrderNr.Content.ReadAsStringAsync();
+                            var json = await response.Content.ReadAsStringAsync();
                             //decode message and get status code
-                            var GetApiStatus = JsonConvert.DeserializeObject<Dictionary<string, object>>(GetCode)["api_status"].ToString();
+                            var apiStatus = JsonConvert.DeserializeObject<Dictionary<string, object>>(json)["api_status"].ToString();
                             // api_status is compared as a string. Any other value leaves both
                             // lists unchanged and falls through to the empty/has-data check.
-                            if (GetApiStatus == "200")
+                            if (apiStatus == "200")
                             {
                                 //Get JSON Result
-                                JObject Results = JObject.Parse(GetCode);
+                                JObject Results = JObject.Parse(json);
 
                                 JArray EventsJsonResults = JArray.Parse(Results.SelectToken("events").ToString());
                                 // Only a first load (empty offset) clears the list. Paged loads
@@ -176,7 +176,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                                         var date = DateTime.Parse(start_date);
                                         // A short day/month label. For example, an event starting
                                         // on 2 March shows as "02/03".
-                                        var day1 = date.ToString("dd/MM");
+                                        var dayMonth = date.ToString("dd/MM");
 
                                         // Pages can overlap or repeat, for example when a refresh
                                         // races a load-more, so an event already in the list by id
@@ -190,7 +190,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                                                 description = Controls.Functions.DecodeString(description),
                                                 Title = Controls.Functions.DecodeString(title),
                                                 BackgroundImage = new UriImageSource() { Uri = new Uri(cover), CachingEnabled = true, CacheValidity = new TimeSpan(2, 0, 0, 0) },
-                                                start_date_Sorted = day1,
+                                                start_date_Sorted = dayMonth,
                                                 Start_Time = start_time,
                                                 end_date = end_date,
                                                 end_time = end_time,
@@ -250,7 +250,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                                         var profile_url = get_user["url"].ToString();
 
                                         var date = DateTime.Parse(start_date);
-                                        var day1 = date.ToString("dd/MM");
+                                        var dayMonth = date.ToString("dd/MM");
 
                                         var check = MyEventsListItems.FirstOrDefault(a => a.id == id);
                                         if (check == null)
@@ -261,7 +261,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
                                                 description = Controls.Functions.DecodeString(description),
                                                 Title = Controls.Functions.DecodeString(title),
                                                 BackgroundImage = new UriImageSource() { Uri = new Uri(cover), CachingEnabled = true, CacheValidity = new TimeSpan(2, 0, 0, 0) },
-                                                start_date_Sorted = day1,
+                                                start_date_Sorted = dayMonth,
                                                 Start_Time = start_time,
                                                 end_date = end_date,
                                                 end_time = end_time,
@@ -370,15 +370,15 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.Events
         {
             try
             {
-                 var itemList = e.Item as Classes.Events;
+                 var item = e.Item as Classes.Events;
                 // The item second from the end is the trigger for loading the next page, so the
                 // request starts before the user reaches the very bottom. With fewer than two
                 // items the index is negative and the exception is swallowed below, so no paging
                 // happens.
-                var numbOfList = EventsListItems[EventsListItems.Count - 2];
+                var pagingTrigger = EventsListItems[EventsListItems.Count - 2];
                 var device = Resolver.Resolve<IDevice>();
                 
-                if (itemList == numbOfList && device.Network.InternetConnectionStatus() != NetworkStatus.NotReachable)
+                if (item == pagingTrigger && device.Network.InternetConnectionStatus() != NetworkStatus.NotReachable)
                 {
                     var last = EventsListItems[EventsListItems.Count - 1];
                     if (last == null)

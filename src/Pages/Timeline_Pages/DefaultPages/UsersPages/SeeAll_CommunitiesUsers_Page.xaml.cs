@@ -122,7 +122,7 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages
                 // One recognizer is shared by every cell; the tapped cell arrives as sender, so a
                 // single handler serves them all.
                 var tapGestureRecognizer = new TapGestureRecognizer();
-                tapGestureRecognizer.Tapped += OnProductTapped;
+                tapGestureRecognizer.Tapped += OnAlbumTapped;
 
                 for (int i = 0; i < AlbumsList.Count; i++)
                 {
@@ -159,15 +159,15 @@ namespace ZalviVex.Pages.Timeline_Pages.DefaultPages.UsersPages
         /// sender is always the ImageGriditemTemplate the recognizer was attached to; the null
         /// check covers a cell whose BindingContext is not an Albums.
         /// </summary>
-        private async void OnProductTapped(object sender, EventArgs e)
+        private async void OnAlbumTapped(object sender, EventArgs e)
         {
             try
             {
-                var row = (ImageGriditemTemplate)sender;
-                var imgview = (row as BindableObject)?.BindingContext as Albums;
-                if (imgview == null) return;
+                var cell = (ImageGriditemTemplate)sender;
+                var album = cell?.BindingContext as Albums;
+                if (album == null) return;
 
-                await Navigation.PushAsync(new ImageCommentPage(imgview) { BindingContext = imgview });
+                await Navigation.PushAsync(new ImageCommentPage(album) { BindingContext = album });
             }
             catch (Exception ex)
             {
