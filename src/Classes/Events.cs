@@ -377,10 +377,9 @@ namespace ZalviVex.Classes
         /// </summary>
         public virtual void OnPropertyChanged(string propertyName)
         {
-            // Copying to a local means a handler removed between the null check and the call
+            // ?. reads the event once, so a handler removed between the null check and the call
             // cannot cause a null reference.
-            PropertyChangedEventHandler handler = PropertyChanged;
-            handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

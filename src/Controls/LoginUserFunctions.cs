@@ -78,11 +78,10 @@ namespace ZalviVex.Controls
                         // null and ToString throws. That ends the whole refresh through the outer
                         // catch, before any lists are filled.
                         JObject jsonObj = JObject.FromObject(json["user_data"]);
-                        var UserFullName = jsonObj["name"].ToString();
                         // This is a provisional value that is replaced after the lists are built,
                         // using first and last name when either is present.
-                        if (!viewedUser) Settings.UserFullName = UserFullName;
-                        var userid0 = jsonObj["user_id"].ToString();
+                        if (!viewedUser) Settings.UserFullName = jsonObj["name"].ToString();
+                        var profileUserId = jsonObj["user_id"].ToString();
                         var username = jsonObj["username"].ToString();
                         var email = jsonObj["email"].ToString();
                         var first_name = jsonObj["first_name"].ToString();
@@ -116,9 +115,9 @@ namespace ZalviVex.Controls
 
                         //Followers
 
-                        JArray jsonArray0 = JArray.Parse(jsonObj["followers"].ToString());
+                        JArray followersArray = JArray.Parse(jsonObj["followers"].ToString());
 
-                        if (jsonArray0 != null)
+                        if (followersArray != null)
                         {
                             // A failure in any single follower aborts the rest of the followers
                             // but not the groups, pages or profile save. This includes a missing
@@ -133,7 +132,7 @@ namespace ZalviVex.Controls
                                 followerList.Clear();
                                 if (!viewedUser) MyProfilePage.Follower_ListItems.Clear();
 
-                                foreach (var follower in jsonArray0)
+                                foreach (var follower in followersArray)
                                 {
                                  
                                     var f = new Profile.Follower();
@@ -374,13 +373,9 @@ namespace ZalviVex.Controls
 
                         // Groups are read as JSON text and reparsed as an array, so a non-array
                         // value throws here and ends the whole refresh through the outer catch.
-                        var ugroups = jsonObj["groups"].ToString();
+                        JArray groupsArray = JArray.Parse(jsonObj["groups"].ToString());
 
-
-
-                        JArray jsonArray = JArray.Parse(ugroups);
-
-                        if (jsonArray != null)
+                        if (groupsArray != null)
                         {
                             // The same isolation applies to groups: a bad group entry ends the
                             // group list but the method carries on.
@@ -390,7 +385,7 @@ namespace ZalviVex.Controls
                                 groupList.Clear();
                                 if (!viewedUser) MyProfilePage.Group_ListItems.Clear();
 
-                                foreach (var group in jsonArray)
+                                foreach (var group in groupsArray)
                                 {
                                    
                                     var ugroup = new Profile.Group();
@@ -456,11 +451,9 @@ namespace ZalviVex.Controls
                         }
 
                         //Liked Pages
-                        var upages = jsonObj["liked_pages"].ToString();
+                        JArray likedPagesArray = JArray.Parse(jsonObj["liked_pages"].ToString());
 
-                        JArray jsonArray2 = JArray.Parse(upages);
-
-                        if (jsonArray2 != null)
+                        if (likedPagesArray != null)
                         {
                             // The same isolation applies to liked pages: one bad entry stops the
                             // page list only.
@@ -470,7 +463,7 @@ namespace ZalviVex.Controls
                                 pagesList.Clear();
                                 if (!viewedUser) MyProfilePage.Liked_Pages_ListItems.Clear();
 
-                                foreach (var page in jsonArray2)
+                                foreach (var page in likedPagesArray)
                                 {
                                  
                                     var upage = new Profile.Liked_Pages();
@@ -584,37 +577,36 @@ namespace ZalviVex.Controls
 
                         // The picture service signals a cache miss by returning the exact text
                         // "File Dont Exists". This comparison must match that text character for
-                        // character, or every call will be treated as a hit and cast to
-                        // ImageSource.
-                        if (DependencyService.Get<IPicture>().GetPictureFromDisk(cover, userid0) == "File Dont Exists")
+                        // character, or every call will be treated as a hit and shown from
+                        // disk.
+                        if (DependencyService.Get<IPicture>().GetPictureFromDisk(cover, profileUserId) == "File Dont Exists")
                         {
                             // On a miss the cover is shown straight from its URL while a copy is
                             // saved for later calls. new Uri throws on an empty or relative cover
                             // value, and the outer catch then turns that into the error label.
                             Settings.Coverimage = new UriImageSource() { Uri = new Uri(cover) };
-                            DependencyService.Get<IPicture>().SavePictureToDisk(cover, userid0);
+                            DependencyService.Get<IPicture>().SavePictureToDisk(cover, profileUserId);
                         }
                         else
                         {
-                            // On a hit the service's return value is cast to ImageSource, so the
-                            // cached branch relies on the service returning an image source rather
-                            // than a string.
-                            Settings.Coverimage = (ImageSource)DependencyService.Get<IPicture>().GetPictureFromDisk(cover, userid0);
+                            // On a hit the stored file's path is shown; the string converts to an
+                            // ImageSource.
+                            Settings.Coverimage = DependencyService.Get<IPicture>().GetPictureFromDisk(cover, profileUserId);
                         }
 
 
                         // The avatar follows the same cache-or-download rule as the cover, keyed
                         // by the picture URL and the profile's user id.
-                        if (DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, userid0) == "File Dont Exists")
+                        if (DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, profileUserId) == "File Dont Exists")
                         {
                             //Download from url
                             Settings.Avatarimage = new UriImageSource() { Uri = new Uri(avatar) };
 
-                            DependencyService.Get<IPicture>().SavePictureToDisk(avatar, userid0);
+                            DependencyService.Get<IPicture>().SavePictureToDisk(avatar, profileUserId);
                         }
                         else
                         {
-                            Settings.Avatarimage = (ImageSource)DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, userid0);
+                            Settings.Avatarimage = DependencyService.Get<IPicture>().GetPictureFromDisk(avatar, profileUserId);
                         }
 
 
@@ -624,69 +616,69 @@ namespace ZalviVex.Controls
                         {
                             // The lookup uses the id returned by the server and not the userid
                             // argument, so the row always matches the downloaded profile.
-                            var GetProfile = profileFunctions.GetProfileCredentialsById(userid0);
+                            var storedProfile = profileFunctions.GetProfileCredentialsById(profileUserId);
 
-                            if (GetProfile != null)
+                            if (storedProfile != null)
                             {
                                 // The stored row is rewritten only when it belongs to this user
                                 // and at least one compared field differs from the fresh download,
                                 // so an unchanged profile costs no database write. Fields left out
                                 // of this comparison, such as email, gender and address, do not
                                 // cause an update on their own.
-                                if (GetProfile.UserID == userid0 && (GetProfile.cover != cover || GetProfile.avatar != avatar || GetProfile.birthday != Birthday || GetProfile.working != Working || GetProfile.name != name || GetProfile.username != username || GetProfile.first_name != first_name || GetProfile.last_name != last_name || GetProfile.about != About || GetProfile.website != Website || GetProfile.school != School || GetProfile.facebook != Facebook || GetProfile.google != Google || GetProfile.phone_number != phone_number || GetProfile.youtube != Youtube || GetProfile.vk != Vk || GetProfile.instagram != Instagram || GetProfile.twitter != Twitter || GetProfile.linkedin != Linkedin || GetProfile.following_number != following_number || GetProfile.followers_number != followers_number))
+                                if (storedProfile.UserID == profileUserId && (storedProfile.cover != cover || storedProfile.avatar != avatar || storedProfile.birthday != Birthday || storedProfile.working != Working || storedProfile.name != name || storedProfile.username != username || storedProfile.first_name != first_name || storedProfile.last_name != last_name || storedProfile.about != About || storedProfile.website != Website || storedProfile.school != School || storedProfile.facebook != Facebook || storedProfile.google != Google || storedProfile.phone_number != phone_number || storedProfile.youtube != Youtube || storedProfile.vk != Vk || storedProfile.instagram != Instagram || storedProfile.twitter != Twitter || storedProfile.linkedin != Linkedin || storedProfile.following_number != following_number || storedProfile.followers_number != followers_number))
                                 {
                                     // The old avatar file is removed before the row takes the new
                                     // URL. After the row is updated the old URL is gone, and its
                                     // cached file could no longer be found to delete.
-                                    if (GetProfile.avatar != avatar)
+                                    if (storedProfile.avatar != avatar)
                                     {
-                                        DependencyService.Get<IPicture>().DeletePictureFromDisk(GetProfile.avatar, userid0);
+                                        DependencyService.Get<IPicture>().DeletePictureFromDisk(storedProfile.avatar, profileUserId);
                                     }
                                     // Same rule as the avatar: the cached cover is dropped only
                                     // when the cover URL has changed, so an unchanged cover keeps
                                     // its file on disk.
-                                    if (GetProfile.cover != cover)
+                                    if (storedProfile.cover != cover)
                                     {
-                                        DependencyService.Get<IPicture>().DeletePictureFromDisk(GetProfile.cover, userid0);
+                                        DependencyService.Get<IPicture>().DeletePictureFromDisk(storedProfile.cover, profileUserId);
                                     }
 
-                                    GetProfile.UserID = userid0;
-                                    GetProfile.name = name;
-                                    GetProfile.avatar = avatar;
-                                    GetProfile.cover = cover;
-                                    GetProfile.birthday = Birthday;
+                                    storedProfile.UserID = profileUserId;
+                                    storedProfile.name = name;
+                                    storedProfile.avatar = avatar;
+                                    storedProfile.cover = cover;
+                                    storedProfile.birthday = Birthday;
                                     // On update, address and about are HTML-decoded, then decoded
                                     // by Functions.DecodeString, then passed through the null
                                     // remover, in that order. The new-row path below stores the
                                     // raw server values instead.
-                                    GetProfile.address = Functions.StringNullRemover(Functions.DecodeString(WebUtility.HtmlDecode(Address)));
-                                    GetProfile.gender = Gender;
-                                    GetProfile.email = email;
-                                    GetProfile.username = username;
-                                    GetProfile.first_name = Functions.StringNullRemover(first_name);
-                                    GetProfile.last_name = Functions.StringNullRemover(last_name);
-                                    GetProfile.about = Functions.StringNullRemover(Functions.DecodeString(WebUtility.HtmlDecode(About)));
-                                    GetProfile.phone_number = Functions.StringNullRemover(phone_number);
-                                    GetProfile.website = Functions.StringNullRemover(Website);
-                                    GetProfile.school = Functions.StringNullRemover(School);
-                                    GetProfile.working = Functions.StringNullRemover(Working);
-                                    GetProfile.facebook = Functions.StringNullRemover(Facebook);
-                                    GetProfile.google = Functions.StringNullRemover(Google);
-                                    GetProfile.youtube = Functions.StringNullRemover(Youtube);
-                                    GetProfile.vk = Functions.StringNullRemover(Vk);
-                                    GetProfile.instagram = Functions.StringNullRemover(Instagram);
-                                    GetProfile.twitter = Functions.StringNullRemover(Twitter);
-                                    GetProfile.linkedin = Functions.StringNullRemover(Linkedin);
-                                    GetProfile.following_number = following_number;
-                                    GetProfile.followers_number = followers_number;
+                                    storedProfile.address = Functions.StringNullRemover(Functions.DecodeString(WebUtility.HtmlDecode(Address)));
+                                    storedProfile.gender = Gender;
+                                    storedProfile.email = email;
+                                    storedProfile.username = username;
+                                    storedProfile.first_name = Functions.StringNullRemover(first_name);
+                                    storedProfile.last_name = Functions.StringNullRemover(last_name);
+                                    storedProfile.about = Functions.StringNullRemover(Functions.DecodeString(WebUtility.HtmlDecode(About)));
+                                    storedProfile.phone_number = Functions.StringNullRemover(phone_number);
+                                    storedProfile.website = Functions.StringNullRemover(Website);
+                                    storedProfile.school = Functions.StringNullRemover(School);
+                                    storedProfile.working = Functions.StringNullRemover(Working);
+                                    storedProfile.facebook = Functions.StringNullRemover(Facebook);
+                                    storedProfile.google = Functions.StringNullRemover(Google);
+                                    storedProfile.youtube = Functions.StringNullRemover(Youtube);
+                                    storedProfile.vk = Functions.StringNullRemover(Vk);
+                                    storedProfile.instagram = Functions.StringNullRemover(Instagram);
+                                    storedProfile.twitter = Functions.StringNullRemover(Twitter);
+                                    storedProfile.linkedin = Functions.StringNullRemover(Linkedin);
+                                    storedProfile.following_number = following_number;
+                                    storedProfile.followers_number = followers_number;
 
                                     // The group total is taken from the full list and not the
                                     // capped preview. For example, 9 joined groups store "9" even
                                     // though the preview shows 6.
-                                    GetProfile.Groups_Total = Profile.GroupList.Count.ToString();
+                                    storedProfile.Groups_Total = Profile.GroupList.Count.ToString();
 
 
-                                    profileFunctions.UpdateProfileCredentials(GetProfile);
+                                    profileFunctions.UpdateProfileCredentials(storedProfile);
                                 }
 
                             }
@@ -696,7 +688,7 @@ namespace ZalviVex.Controls
                                 // so the full downloaded profile is inserted once.
                                 profileFunctions.InsertProfileCredentials(new LoginUserProfileTableDB
                                 {
-                                    UserID = userid0,
+                                    UserID = profileUserId,
                                     name = name,
                                     avatar = avatar,
                                     cover = cover,

@@ -123,7 +123,7 @@ namespace ZalviVex.Pages
 
                 var permissionSuccess = await CrossContacts.Current.RequestPermission();
 
-                System.Collections.Generic.Dictionary<string, string> Dictionary = new System.Collections.Generic.Dictionary<string, string>();
+                System.Collections.Generic.Dictionary<string, string> numbersByName = new System.Collections.Generic.Dictionary<string, string>();
                 // If permission is refused, the scan is skipped and the list binds to whatever the
                 // collection already holds. After a refresh, that is an empty list.
                 if (permissionSuccess)
@@ -145,21 +145,21 @@ namespace ZalviVex.Pages
                                 // Contacts are keyed by "FirstName LastName". A missing name part
                                 // leaves a space, so two contacts with the same name share one
                                 // entry and keep the first number found.
-                                if (!Dictionary.ContainsKey(contact.FirstName + " " + contact.LastName))
+                                if (!numbersByName.ContainsKey(contact.FirstName + " " + contact.LastName))
                                 {
-                                    Dictionary.Add(contact.FirstName + " " + contact.LastName, phone.Number);
+                                    numbersByName.Add(contact.FirstName + " " + contact.LastName, phone.Number);
                                 }
 
                                 // A contact whose name is already listed adds nothing. This keeps
                                 // a second scan from duplicating rows.
-                                var isPhoneExists = PhoneContactsItemsCollection.Concat(scanned).FirstOrDefault(item => item.Name == contact.FirstName + " " + contact.LastName);
-                                if (isPhoneExists != null)
+                                var listedContact = PhoneContactsItemsCollection.Concat(scanned).FirstOrDefault(item => item.Name == contact.FirstName + " " + contact.LastName);
+                                if (listedContact != null)
                                     break;
 
 
                                 // Stores the name-number pair as JSON. Because of the key check
                                 // above, this is the first number seen for that name.
-                                string json = JsonConvert.SerializeObject(Dictionary.ToArray().FirstOrDefault(pair => pair.Key == contact.FirstName + " " + contact.LastName));
+                                string json = JsonConvert.SerializeObject(numbersByName.FirstOrDefault(pair => pair.Key == contact.FirstName + " " + contact.LastName));
 
                                 scanned.Add(new PhoneContacts
                                 {
@@ -193,14 +193,14 @@ namespace ZalviVex.Pages
         {
             try
             {
-                var grid = (e.Item as PhoneContacts);
-                if (grid != null)
+                var contact = e.Item as PhoneContacts;
+                if (contact != null)
                 {
                     var messenger = MessagingPlugin.SmsMessenger;
                     if (messenger.CanSendSms)
                     {
                         // Does nothing on devices that cannot send SMS.
-                        messenger.SendSms(grid.Phone, Settings.InviteSMSText);
+                        messenger.SendSms(contact.Phone, Settings.InviteSMSText);
                     }
                 }
             }

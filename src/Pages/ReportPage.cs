@@ -37,47 +37,47 @@ namespace ZalviVex.Pages
 		}
 
 		//Clicked events
-		private void Select1_Clicked(object sender, EventArgs e)
+		private void Harassment_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "harassment";
 		}
 
-		private void Select2_Clicked(object sender, EventArgs e)
+		private void Suicide_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "suicide";
 
 		}
 
-		private void Select3_Clicked(object sender, EventArgs e)
+		private void Pretending_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "pretending";
 
 		}
 
-		private void Select4_Clicked(object sender, EventArgs e)
+		private void Inappropriate_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "inappropriate";
 
 		}
 
-		private void Select5_Clicked(object sender, EventArgs e)
+		private void HateSpeech_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "hate";
 		}
 
-		private void Select6_Clicked(object sender, EventArgs e)
+		private void Sales_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "sales";
 
 		}
 
-		private void Select7_Clicked(object sender, EventArgs e)
+		private void Other_Clicked(object sender, EventArgs e)
 		{
 			QuickSet(sender as Button);
 			send_data = "other";
@@ -94,13 +94,13 @@ namespace ZalviVex.Pages
     			var other_text = OtherText.IsVisible ? OtherText.Text : "";
     			// Only other_text is escaped; _userid and send_data go into the query as they are,
     			// so a user id holding '&', '=' or spaces would change the request.
-    			var jsonStr = string.Format(Settings.Website + "/app_api.php?application=phone&type=report&report_user={0}&report_type={1}&other_text={2}",_userid, send_data, Uri.EscapeDataString(other_text ?? ""));
+    			var url = string.Format(Settings.Website + "/app_api.php?application=phone&type=report&report_user={0}&report_type={1}&other_text={2}",_userid, send_data, Uri.EscapeDataString(other_text ?? ""));
 
     			string content;
     			// No connection or a failed HTTP status is shown like the other failures, and the
     			// screen stays open.
     			try{
-    				var response = await client.GetAsync(jsonStr);
+    				var response = await client.GetAsync(url);
     				response.EnsureSuccessStatusCode ();
     				content = await response.Content.ReadAsStringAsync();
     			}catch {

@@ -80,9 +80,9 @@ namespace ZalviVex.SQLite
                 {
                     // Matches by name only, so a stored row with the same name but a different id
                     // is kept and the incoming id is ignored.
-                    var Data_User_Login = Connection.Table<CatigoriesDB>().FirstOrDefault(a => a.Catigories_Name == item.Name_Catigories);
+                    var storedCategory = Connection.Table<CatigoriesDB>().FirstOrDefault(a => a.Catigories_Name == item.Name_Catigories);
 
-                    if (Data_User_Login == null)
+                    if (storedCategory == null)
                     {
 
                         CatigoriesDB data = new CatigoriesDB()
@@ -109,13 +109,13 @@ namespace ZalviVex.SQLite
             {
                 Dictionary<string,string> list = new Dictionary<string, string>();
 
-                var Data_User_Login = Connection.Table<CatigoriesDB>();
+                var rows = Connection.Table<CatigoriesDB>();
                 // Table returns a query object, so the rows are read only when ToList runs.
-                if (Data_User_Login != null)
+                if (rows != null)
                 {
                     // Dictionary.Add throws on a repeated id; the catch then turns the whole
                     // result into null rather than a partial lookup.
-                    foreach (var data in Data_User_Login.ToList()) list.Add(data.Catigories_Id,data.Catigories_Name);
+                    foreach (var data in rows.ToList()) list.Add(data.Catigories_Id,data.Catigories_Name);
                 }
 
                 return list;

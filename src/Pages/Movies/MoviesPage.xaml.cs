@@ -108,14 +108,14 @@ namespace ZalviVex.Pages.Movies
                         string res = await response.Content.ReadAsStringAsync();
                         // api_status is compared as text, so a numeric 200 and the string "200"
                         // both pass; a reply with no api_status key throws and lands in the catch.
-                        var g = JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(res);
-                        if (g["api_status"].ToString() == "200")
+                        var json = JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(res);
+                        if (json["api_status"].ToString() == "200")
                         {
                             // The movies token is parsed again from the raw reply as a JArray; a
                             // reply with no movies token throws here rather than reaching the null
                             // branch.
-                            var contactsfromjson = JArray.Parse(JObject.Parse(res).SelectToken("movies").ToString());
-                            if (contactsfromjson != null)
+                            var moviesArray = JArray.Parse(JObject.Parse(res).SelectToken("movies").ToString());
+                            if (moviesArray != null)
                             {
                                 EmptyPage.IsVisible = false;
                                 MoviesListView.IsVisible = true;
@@ -125,7 +125,7 @@ namespace ZalviVex.Pages.Movies
                                 if (Movieslist.Count > 0)
                                 { Movieslist.Clear(); }
 
-                                foreach (var contact in contactsfromjson)
+                                foreach (var movie in moviesArray)
                                 {
                                     var Moviesclass = new ZalviVex.Classes.Movies();
                                      
@@ -133,25 +133,25 @@ namespace ZalviVex.Pages.Movies
                                     // these keys is skipped without stopping the others.
                                     try
                                     {
-                                        var id = contact["id"].ToString();
-                                        var dname = contact["name"].ToString();
-                                        var genre = contact["genre"].ToString();
-                                        var stars = contact["stars"].ToString();
-                                        var producer = contact["producer"].ToString();
-                                        var country = contact["country"].ToString();
-                                        var release = contact["release"].ToString();
-                                        var quality = contact["quality"].ToString();
-                                        var duration = contact["duration"].ToString();
-                                        var description = contact["description"].ToString();
-                                        var cover = contact["cover"].ToString();
-                                        var source = contact["source"].ToString();
-                                        var iframe = contact["iframe"].ToString();
-                                        var video = contact["video"].ToString();
-                                        var views = contact["views"].ToString();
-                                        var url = contact["url"].ToString();
+                                        var id = movie["id"].ToString();
+                                        var name = movie["name"].ToString();
+                                        var genre = movie["genre"].ToString();
+                                        var stars = movie["stars"].ToString();
+                                        var producer = movie["producer"].ToString();
+                                        var country = movie["country"].ToString();
+                                        var release = movie["release"].ToString();
+                                        var quality = movie["quality"].ToString();
+                                        var duration = movie["duration"].ToString();
+                                        var description = movie["description"].ToString();
+                                        var cover = movie["cover"].ToString();
+                                        var source = movie["source"].ToString();
+                                        var iframe = movie["iframe"].ToString();
+                                        var video = movie["video"].ToString();
+                                        var views = movie["views"].ToString();
+                                        var url = movie["url"].ToString();
 
                                         Moviesclass.id = id;
-                                        Moviesclass.name = Functions.StringNullRemover(dname);
+                                        Moviesclass.name = Functions.StringNullRemover(name);
                                         Moviesclass.genre = Functions.StringNullRemover(genre);
                                         Moviesclass.stars = Functions.StringNullRemover(stars);
                                         Moviesclass.producer = Functions.StringNullRemover(producer);
@@ -266,10 +266,10 @@ namespace ZalviVex.Pages.Movies
         {
             try
             {
-                ZalviVex.Classes.Movies chosentimeline = e.Item as ZalviVex.Classes.Movies;
-                if (chosentimeline != null)
+                ZalviVex.Classes.Movies movie = e.Item as ZalviVex.Classes.Movies;
+                if (movie != null)
                 {
-                    await Navigation.PushAsync(new Video_Player_Page(chosentimeline));
+                    await Navigation.PushAsync(new Video_Player_Page(movie));
                 }
             }
             catch (Exception ex)

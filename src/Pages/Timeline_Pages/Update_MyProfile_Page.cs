@@ -75,8 +75,8 @@ namespace ZalviVex.Pages.Timeline_Pages
                     response.EnsureSuccessStatusCode();
                     var responseString = await response.Content.ReadAsStringAsync();
 
-                    var data1 = JsonConvert.DeserializeObject<Dictionary<string, object>>(responseString);
-                    if (data1["api_status"].ToString() == "200")
+                    var json = JsonConvert.DeserializeObject<Dictionary<string, object>>(responseString);
+                    if (json["api_status"].ToString() == "200")
                     {
                         return "success";
                     }
