@@ -79,7 +79,7 @@ namespace ZalviVex.Pages.Timeline_Pages
             Btn_Updatedata.SetDynamicResource(VisualElement.StyleProperty, "PrimaryActionButtonStyle");
             Btn_Updatedata.Clicked += Btn_Updatedata_OnClicked;
 
-            StackLayout Stacklayout_9 = new StackLayout
+            StackLayout buttonRow = new StackLayout
             {
                 Margin = new Thickness(10, 30, 10, 30),
                 Children =
@@ -87,7 +87,7 @@ namespace ZalviVex.Pages.Timeline_Pages
                     Btn_Updatedata
                 }
             };
-            AboutStack.Children.Add(Stacklayout_9);
+            AboutStack.Children.Add(buttonRow);
 
             Content = new ScrollView
             {
