@@ -5,7 +5,7 @@ using ZalviVex.Phone;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 8: Events_Page, its rows, event info, my events and a new event.</summary>
+    /// <summary>Events_Page, its rows, event info, my events and a new event.</summary>
     public class EventsTests : PhoneTest
     {
         /// <summary>The rows of the list on screen.</summary>

@@ -11,7 +11,7 @@ using ZalviVex.Server;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 9: the groups list, search, a group's page, creating and editing a group.</summary>
+    /// <summary>The groups list, search, a group's page, creating and editing a group.</summary>
     public class GroupsTests : PhoneTest
     {
         void OpenGroups(string user = "1", string session = "sess-demo")

@@ -11,7 +11,7 @@ using ZalviVex.Phone;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 5: the main tab bar, the More list and my profile.</summary>
+    /// <summary>The main tab bar, the More list and my profile.</summary>
     public class MainTabsTests : PhoneTest
     {
         [Fact]

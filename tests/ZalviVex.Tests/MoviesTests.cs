@@ -5,7 +5,7 @@ using ZalviVex.Phone;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 7: the movies list and the movie player page.</summary>
+    /// <summary>The movies list and the movie player page.</summary>
     public class MoviesTests : PhoneTest
     {
         const string List = "list MoviesListView:\n" +

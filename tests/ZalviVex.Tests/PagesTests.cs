@@ -9,7 +9,7 @@ using ZalviVex.SQLite.Tables;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 10: my pages list, creating and editing a page.</summary>
+    /// <summary>My pages list, creating and editing a page.</summary>
     public class PagesTests : PhoneTest
     {
         void OpenPages(bool active = true)

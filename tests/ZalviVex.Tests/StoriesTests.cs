@@ -8,7 +8,7 @@ using ZalviVex.Phone;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 6: the stories list, a story's pages, deleting and creating a story.</summary>
+    /// <summary>The stories list, a story's pages, deleting and creating a story.</summary>
     public class StoriesTests : PhoneTest
     {
         void OpenStories()
@@ -66,7 +66,7 @@ namespace ZalviVex.Tests
             Assert.Contains("tabs: [Trip] | Trip | Trip", screen);
             Assert.Contains("label: Alice Smith\nlabel: Trip\nlabel: Two pictures", screen);
             Assert.DoesNotContain("Delete", screen);
-            var pictures = ((CarouselPage)PhoneHost.CurrentPage.Parent).Children.Select(p => ((Image)((StackLayout)((ContentPage)p).Content).Children[1]).Source);
+            var pictures = ((CarouselPage)PhoneHost.CurrentPage.Parent).Children.Select(p => ((Image)((StackLayout)p.Content).Children[1]).Source);
             Assert.Equal(new[] { "story2.jpg", "story2-a.jpg", "story2-b.jpg" }.Select(f => BaseUrl + "/media/" + f),
                 pictures.Select(s => ((UriImageSource)s).Uri.ToString()));
         }

@@ -14,7 +14,7 @@ using ZalviVex.SQLite.Tables;
 
 namespace ZalviVex.Tests
 {
-    /// <summary>Issue 4: the first-run walkthrough and what its three steps download and store.</summary>
+    /// <summary>The first-run walkthrough and what its three steps download and store.</summary>
     public class WalkthroughTests : PhoneTest
     {
         static LoginUserProfileTableDB StoredProfile(string id)
